@@ -10,6 +10,7 @@ namespace BetterHayosikoSuspension
         public override string Name => "Better Suspension for the Hayosiko";
         public override string Author => "ExampleModder";
         public override string Version => "2.0";
+        private Axles AxlesVan;
 
         public override void OnLoad()
         {

@@ -10,6 +10,7 @@ namespace SeatBeltIndicator
         public override string Author { get { return "J.Doe"; } }
         public override string Version { get { return "2.0"; } }
         public override bool UseAssetsFolder => true;
+        private GameObject INDICATOR, INDICATOR_LAMP, LIGHT, BELT, POWER;
 
         public override void OnLoad()
         {

@@ -10,6 +10,7 @@ namespace Sleep_in_the_Ferndale
         public override string Author => "prilaria";
         public override string Version => "1.0";
         public override bool UseAssetsFolder => false;
+        private GameObject sleep;
         public override void OnLoad()
         {
             sleep = Object.Instantiate(GameObject.Find("seat rear(Clone)"));

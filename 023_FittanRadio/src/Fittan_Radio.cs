@@ -10,6 +10,7 @@ namespace Fittan_Radio
 		public override string Author => "prilaria";
 		public override string Version => "1.1a";
 		public override bool UseAssetsFolder => false;
+		private GameObject Radio;
 
 		public override void OnLoad()
 		{

@@ -1,0 +1,152 @@
+// Stand-in for the mod loader itself: finds the mods and runs the game's life through its stages on the stand-in world (stubs/Game).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace MSCLoader
+{
+    public static class ModLoader
+    {
+        public static Game CurrentGame { get; set; } = Game.MySummerCar;
+        public static readonly List<Mod> LoadedMods = new List<Mod>();
+        static readonly Dictionary<Mod, List<Settings>> pages = new Dictionary<Mod, List<Settings>>();
+        internal static Mod settingsOf;
+        static CurrentScene scene;
+        static string pendingLevel;
+        static bool inFrame;
+
+        public static CurrentScene GetCurrentScene() => scene;
+
+        /// <summary>Every Mod class in the assemblies of a folder.</summary>
+        public static List<Mod> FindMods(string folder) =>
+            Directory.GetFiles(folder, "*.dll").Select(TryLoad).Where(a => a != null)
+                .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .Where(t => typeof(Mod).IsAssignableFrom(t) && !t.IsAbstract)
+                .Select(t => (Mod)Activator.CreateInstance(t)).ToList();
+
+        static Assembly TryLoad(string path)
+        {
+            try { return Assembly.LoadFrom(path); } catch (BadImageFormatException) { return null; }
+        }
+
+        /// <summary>Starts the game with these mods: setup, settings, settings loaded, then the main menu.</summary>
+        public static void Start(IEnumerable<Mod> mods, string saveFolder = null)
+        {
+            Engine.Reset();
+            Time.Reset();
+            lock (ModConsole.History) ModConsole.History.Clear();
+            LoadedMods.Clear(); pages.Clear();
+            LoadedMods.AddRange(mods);
+            Application.persistentDataPath = saveFolder ?? Directory.CreateTempSubdirectory("save").FullName;
+            Application.levelLoader = LoadLevel;
+            foreach (var mod in LoadedMods)
+            {
+                ModConsole.Print($"Loading mod {mod.Name} ({mod.ID}) {mod.Version} by {mod.Author}");
+                Guard(mod, "ModSetup", mod.ModSetup);
+            }
+            foreach (var mod in LoadedMods)
+            {
+                settingsOf = mod;
+                Page(mod);
+                Run(mod, Mod.Setup.ModSettings, mod.ModSettings);
+            }
+            settingsOf = null;
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnModSettingsLoaded, mod.ModSettingsLoaded);
+            MainMenu();
+        }
+
+        public static void MainMenu()
+        {
+            Engine.Reset();
+            GameWorld.BuildMenu();
+            scene = CurrentScene.MainMenu;
+            Application.loadedLevel = 1;
+            Application.loadedLevelName = "MainMenu";
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnMenuLoad, mod.OnMenuLoad);
+        }
+
+        public static void NewGame()
+        {
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnNewGame, mod.OnNewGame);
+            Continue();
+        }
+
+        /// <summary>Loads the game scene: pre-load, a frame, load, post-load.</summary>
+        public static void Continue()
+        {
+            Engine.Reset();
+            GameWorld.BuildGame();
+            scene = CurrentScene.Game;
+            Application.loadedLevel = 3;
+            Application.loadedLevelName = "GAME";
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.PreLoad, null);
+            Frames(1);
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnLoad, mod.OnLoad);
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.PostLoad, null);
+        }
+
+        public static void Save()
+        {
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnSave, mod.OnSave);
+        }
+
+        /// <summary>Runs frames of the given length in seconds.</summary>
+        public static void Frames(int count, float deltaTime = 0.02f)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                inFrame = true;
+                Time.deltaTime = deltaTime;
+                Time.time += deltaTime;
+                Input.NextFrame();
+                Engine.Physics();
+                Engine.Mouse();
+                Engine.Update();
+                bool inGame = scene == CurrentScene.Game;
+                if (inGame) foreach (var mod in LoadedMods) Run(mod, Mod.Setup.Update, mod.Update);
+                Engine.Coroutines(false);
+                GUI.BeginFrame();
+                if (inGame) foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnGUI, mod.OnGUI);
+                Engine.EndOfFrame();
+                inFrame = false;
+                if (pendingLevel != null) { var level = pendingLevel; pendingLevel = null; LoadLevel(level); }
+            }
+        }
+
+        static void LoadLevel(string name)
+        {
+            if (inFrame) { pendingLevel = name; return; }
+            if (name == "MainMenu") MainMenu(); else Continue();
+        }
+
+        /// <summary>The mod's settings page, in order.</summary>
+        public static List<Settings> Page(Mod mod)
+        {
+            if (!pages.TryGetValue(mod, out var page)) pages[mod] = page = new List<Settings>();
+            return page;
+        }
+
+        /// <summary>A person changes a setting on a mod's page.</summary>
+        public static void ChangeSetting(Mod mod, string id, object value) => Page(mod).First(s => s.ID == id).Change(value);
+
+        /// <summary>A person presses a button on a mod's page.</summary>
+        public static void PressButton(Mod mod, string id) => Guard(mod, "button " + id, Page(mod).First(s => s.ID == id).DoAction);
+
+        static void Run(Mod mod, Mod.Setup stage, Action hook)
+        {
+            if (hook != null) Guard(mod, stage.ToString(), hook);
+            foreach (var (s, f) in mod.functions.ToArray())
+                if (s == stage) Guard(mod, stage.ToString(), f);
+        }
+
+        internal static void Guard(Mod mod, string stage, Action action)
+        {
+            if (action == null) return;
+            try { action(); }
+            catch (Exception e) { ModConsole.Error($"[{mod?.ID}] {stage}: {e.GetType().Name}: {e.Message}"); }
+        }
+    }
+}
