@@ -21,14 +21,14 @@ namespace Right_Mirror
                     if (parent.transform != null)
                     {
                         cameraObject.transform.SetParent(parent.transform, false);
-                        cameraObject.GetComponent<MeshRenderer>().materials[1].mainTexture = (Texture) camera.targetTexture;
+                        Right_Mirror.mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = (Texture) camera.targetTexture;
                     }
                 }
             }
         }
         public void OnTriggerExit(Collider other)
         {
-            if (other.gameObject.name == "PLAYER") cameraObject.GetComponent<MeshRenderer>().materials[1].mainTexture = placeholder;
+            if (other.gameObject.name == "PLAYER") Right_Mirror.mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = placeholder;
         }
     }
 }
