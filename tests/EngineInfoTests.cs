@@ -1,0 +1,86 @@
+using System.Linq;
+using System.Threading;
+using MSCLoader;
+using UnityEngine;
+using Xunit;
+
+public class EngineInfoTests
+{
+    static bool InMenu => PlayMakerGlobals.Instance.Variables.FindFsmBool("PlayerInMenu").Value;
+    static string[] Screen => GUI.screen.Select(d => d.text).ToArray();
+
+    static void CtrlF()
+    {
+        Input.PressKey(KeyCode.LeftControl);
+        Input.PressKey(KeyCode.F);
+        ModLoader.Frames(1);
+        Input.ReleaseKey(KeyCode.F);
+        Input.ReleaseKey(KeyCode.LeftControl);
+    }
+
+    // Clicks a button of the window, at window coordinates.
+    static void ClickWindow(float x, float y)
+    {
+        Input.MoveMouse(1920 / 2 - 300 + x, 1080 - (1080 / 2 - 300 + y));
+        Play.Click(0);
+    }
+
+    // The values are read on a background thread once a second: a person waits.
+    static void WaitFor(string label)
+    {
+        for (int i = 0; i < 300 && !Screen.Contains(label); i++) { ModLoader.Frames(10); Thread.Sleep(5); }
+    }
+
+    [Fact]
+    public void CtrlFOpensAndClosesTheWindowUnlessAnotherMenuIsOpen()
+    {
+        Play.NewGame(new EngineInfo.EngineInfo());
+
+        CtrlF();
+        Assert.True(InMenu);
+        Assert.Contains("<color=green><b>Engine Info  v1.4.0</b></color>", Screen);
+        CtrlF();
+        Assert.False(InMenu);
+        Assert.Empty(Screen);
+
+        CtrlF();
+        ClickWindow(600 - 70 + 5, 15);
+        Assert.False(InMenu);
+        Assert.Empty(Screen);
+
+        PlayMakerGlobals.Instance.Variables.FindFsmBool("PlayerInMenu").Value = true;
+        CtrlF();
+        Assert.Empty(Screen);
+    }
+
+    [Fact]
+    public void WearPageShowsSortedWearWheelsSuspensionAndDamagedParts()
+    {
+        Play.NewGame(new EngineInfo.EngineInfo());
+        CtrlF();
+        WaitFor("Headgasket");
+
+        var wear = Screen.SkipWhile(t => t != "AlternatorBelt").Take(10).ToArray();
+        Assert.Equal(new[] { "AlternatorBelt", "70.00 %", "Clutch", "55.00 %", "Fanbelt", "95.00 %", "Headgasket", "75.00 %", "Starter", "90.00 %" }, wear);
+        Assert.Equal("98.00 %", Screen[System.Array.IndexOf(Screen, "Wheel RR") + 1]);
+        Assert.Equal("(0.0, 2.0, 0.0)", Screen[System.Array.IndexOf(Screen, "Suspension FL Angle") + 1]);
+        Assert.Contains("Headgasket: Damaged", Screen);
+        Assert.DoesNotContain("Fanbelt: Damaged", Screen);
+    }
+
+    [Fact]
+    public void TuningPageShowsFluidsBatteryDirtAndTuning()
+    {
+        Play.NewGame(new EngineInfo.EngineInfo());
+        CtrlF();
+        ClickWindow(100, 15);
+        WaitFor("3.250 L");
+
+        string Value(string name) => Screen[System.Array.IndexOf(Screen, name) + 1];
+        Assert.Equal("3.250 L", Value("Oil"));
+        Assert.Equal("12.600 V", Value("Battery"));
+        Assert.Equal("40.00 %", Value("Oil Filter Dirtiness"));
+        Assert.Equal("13.000", Value("Distributor Spark Angle"));
+        Assert.Equal("3.500", Value("Carburetor Adjust"));
+    }
+}
