@@ -52,7 +52,7 @@ namespace MSCLoader
             ModLoader.Page(mod).Add(setting);
         }
 
-        public static SettingsSlider AddSlider(string id, string name, float min, float max, float value, Action onValueChanged)
+        public static SettingsSlider AddSlider(string id, string name, float min, float max, float value, Action onValueChanged = null)
         {
             var s = Add(null, SettingsKind.Slider, id, name, value, onValueChanged);
             s.Min = min; s.Max = max;
@@ -69,7 +69,7 @@ namespace MSCLoader
             ModLoader.Page(mod).Add(setting);
         }
 
-        public static SettingsColorPicker AddColorPickerRGB(string id, string name, Color32 value, Action onValueChanged) =>
+        public static SettingsColorPicker AddColorPickerRGB(string id, string name, Color32 value, Action onValueChanged = null) =>
             new SettingsColorPicker(Add(null, SettingsKind.ColorPicker, id, name, value, onValueChanged));
 
         public static SettingsColorPicker AddColorPickerRGB(Mod mod, string id, string name, Color32 value, Action onValueChanged) =>

@@ -135,6 +135,7 @@ namespace UnityEngine
     {
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Abs(float v) => Math.Abs(v);
+        public static float Min(float a, float b) => Math.Min(a, b);
         public static float Sin(float v) => (float)Math.Sin(v);
         public static int RoundToInt(float v) => (int)Math.Round(v, MidpointRounding.ToEven);
         public static float SmoothStep(float from, float to, float t)
