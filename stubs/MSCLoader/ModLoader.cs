@@ -16,7 +16,7 @@ namespace MSCLoader
         internal static Mod settingsOf;
         static CurrentScene scene;
         static string pendingLevel;
-        static bool inFrame;
+        static bool inFrame, loaded;
 
         public static CurrentScene GetCurrentScene() => scene;
 
@@ -61,6 +61,7 @@ namespace MSCLoader
         public static void MainMenu()
         {
             Engine.Reset();
+            loaded = false;
             GameWorld.BuildMenu();
             scene = CurrentScene.MainMenu;
             Application.loadedLevel = 1;
@@ -74,10 +75,11 @@ namespace MSCLoader
             Continue();
         }
 
-        /// <summary>Loads the game scene: pre-load, a frame, load, post-load.</summary>
+        /// <summary>Loads the game scene: pre-load, a frame of the engine alone, load, post-load.</summary>
         public static void Continue()
         {
             Engine.Reset();
+            loaded = false;
             GameWorld.BuildGame();
             scene = CurrentScene.Game;
             Application.loadedLevel = 3;
@@ -86,6 +88,7 @@ namespace MSCLoader
             Frames(1);
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnLoad, mod.OnLoad);
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.PostLoad, null);
+            loaded = true;
         }
 
         public static void Save()
@@ -105,7 +108,7 @@ namespace MSCLoader
                 Engine.Physics();
                 Engine.Mouse();
                 Engine.Update();
-                bool inGame = scene == CurrentScene.Game;
+                bool inGame = scene == CurrentScene.Game && loaded;
                 if (inGame) foreach (var mod in LoadedMods) Run(mod, Mod.Setup.Update, mod.Update);
                 Engine.Coroutines(false);
                 GUI.BeginFrame();
