@@ -37,6 +37,7 @@ namespace MSCLoader
         {
             Engine.Reset();
             Time.Reset();
+            CurrentGame = Game.MySummerCar;
             lock (ModConsole.History) ModConsole.History.Clear();
             LoadedMods.Clear(); pages.Clear();
             LoadedMods.AddRange(mods);

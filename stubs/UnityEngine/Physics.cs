@@ -53,5 +53,11 @@ namespace UnityEngine
             var sphere = new Bounds(position, Vector3.one * (2 * radius));
             return Engine.AllObjects<Collider>(false).Where(c => c.enabled && c.bounds.Intersects(sphere)).ToArray();
         }
+
+        /// <summary>For runs and tests, as the stand-in simulates no joints: a joint of this object breaks under that force.</summary>
+        public static void BreakJoint(GameObject go, float breakForce)
+        {
+            foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.enabled && go.activeInHierarchy) Engine.Send(c, "OnJointBreak", breakForce);
+        }
     }
 }
