@@ -58,13 +58,12 @@ public class EngineInfoTests
     {
         Play.NewGame(new EngineInfo.EngineInfo());
         CtrlF();
-        WaitFor("Headgasket");
+        WaitFor("cylinder head(Clone)");
 
-        var wear = Screen.SkipWhile(t => t != "AlternatorBelt").Take(10).ToArray();
-        Assert.Equal(new[] { "AlternatorBelt", "70.00 %", "Clutch", "55.00 %", "Fanbelt", "95.00 %", "Headgasket", "75.00 %", "Starter", "90.00 %" }, wear);
+        Assert.Equal(new[] { "Alternator", "40.00 %", "AlternatorBelt", "70.00 %", "Clutch", "55.00 %", "Crankshaft", "60.00 %", "cylinder head(Clone)", "75.00 %", "Fanbelt", "95.00 %" }, Screen.Skip(4).Take(12));
         Assert.Equal("98.00 %", Screen[System.Array.IndexOf(Screen, "Wheel RR") + 1]);
         Assert.Equal("(0.0, 2.0, 0.0)", Screen[System.Array.IndexOf(Screen, "Suspension FL Angle") + 1]);
-        Assert.Contains("Headgasket: Damaged", Screen);
+        Assert.Contains("cylinder head(Clone): Damaged", Screen);
         Assert.DoesNotContain("Fanbelt: Damaged", Screen);
     }
 

@@ -44,8 +44,7 @@ internal static partial class GameWorld
             Fsm(Obj(car + w), "Condition", Vars(F("Health", 98)));
             Fsm(Obj(car + w), "Data", Vars(V("Rotation", new Vector3(0, 2, 0))));
         }
-        Fsm(Obj("Database/DatabaseMotor/MechanicalWear"), "Data", Vars(F("WearAlternatorBelt", 30), F("WearClutch", 55), F("WearStarter", 90)));
-        Fsm(Obj("Database/DatabaseMotor/Headgasket"), "Data", Vars(F("Wear", 75), B("Damaged", true)));
+        Fsm(Obj(car + "Engine/cylinder head(Clone)"), "Data", Vars(F("Wear", 75), B("Damaged", true)));
         Fsm(Obj("Database/DatabaseMotor/Fanbelt"), "Data", Vars(F("Wear", 95), B("Damaged", false)));
     }
 }

@@ -97,7 +97,7 @@ namespace MSCLoader
     public static class ModUI
     {
         /// <summary>The text of the yes/no message on screen, or null.</summary>
-        public static string OpenMessage { get; private set; }
+        public static string OpenMessage { get; internal set; }
         static Action onYes;
 
         public static void ShowYesNoMessage(string text, string title, Action ifYes)

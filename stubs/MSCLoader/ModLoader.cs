@@ -22,7 +22,7 @@ namespace MSCLoader
 
         /// <summary>Every Mod class in the assemblies of a folder.</summary>
         public static List<Mod> FindMods(string folder) =>
-            Directory.GetFiles(folder, "*.dll").Select(TryLoad).Where(a => a != null)
+            Directory.GetFiles(folder, "*.dll").OrderBy(f => f).Select(TryLoad).Where(a => a != null)
                 .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
                 .Where(t => typeof(Mod).IsAssignableFrom(t) && !t.IsAbstract)
                 .Select(t => (Mod)Activator.CreateInstance(t)).ToList();
@@ -38,6 +38,7 @@ namespace MSCLoader
             Engine.Reset();
             Time.Reset();
             CurrentGame = Game.MySummerCar;
+            ModUI.OpenMessage = null;
             lock (ModConsole.History) ModConsole.History.Clear();
             LoadedMods.Clear(); pages.Clear();
             LoadedMods.AddRange(mods);
