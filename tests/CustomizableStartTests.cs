@@ -51,7 +51,7 @@ public class CustomizableStartTests
         Assert.Equal(new Vector3(-19, -0.5f, 9), GameObject.Find("CARPARTS/PartsCar").transform.GetChild(70).position);
         Assert.Equal(100f, Vars("SATSUMA(557kg, 248)/CarSimulation/MechanicalWear").FindFsmFloat("WearClutch").Value);
         Assert.Equal(100f, GameObject.Find("CARPARTS/PartsCar").transform.GetChild(73).GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmFloat("TireHealth").Value);
-        Assert.Equal((1, 1, 0, 5), (Globals.FindFsmInt("PlayerKeyHayosiko").Value, Globals.FindFsmInt("PlayerKeyGifu").Value, Globals.FindFsmInt("PlayerKeyRuscko").Value, Vars("YARD/UNCLE").FindFsmInt("UncleStage").Value));
+        Assert.Equal((1, 1, 0, 5), (Globals.GetFsmInt("PlayerKeyHayosiko").Value, Globals.GetFsmInt("PlayerKeyGifu").Value, Globals.GetFsmInt("PlayerKeyRuscko").Value, Vars("YARD/UNCLE").GetFsmInt("UncleStage").Value));
         Assert.True(Vars("RCO_RUSCKO12(270)/WaspHive").FindFsmBool("WaspHive").Value && Vars("MAP/Buildings/DINGONBIISI/WaspHive").FindFsmBool("WaspHive").Value);
         Assert.Equal((46f, "46"), (Vars("FERNDALE(1630kg)/FuelTank").FindFsmFloat("FuelLevel").Value, Vars("FERNDALE(1630kg)/FuelTank").FindFsmString("Check").Value));
         Assert.Equal(43f, Vars("KEKMET(350-400psi)/FuelTank").FindFsmFloat("FuelLevel").Value);
@@ -79,8 +79,8 @@ public class CustomizableStartTests
         Assert.Equal(new Vector3(-167.9491f, -3.910000f, 1022.115f), At("VenttiCharger"));
         Assert.Equal(new Vector3(-166.65f, -3.237f, 1019.634f), At("ITEMS/parts magazine(itemx)"));
         Assert.Equal(new Vector3(-163.59f, -3.117949f, 1022.32f), Item("potato chips(itemx)", "potatochips1").transform.position);
-        Assert.Equal(2, Vars("CABIN/Cabin/Ventti/Table/GameManager").FindFsmInt("BetStage").Value);
-        Assert.Equal(1, Globals.FindFsmInt("PlayerKeyRuscko").Value);
+        Assert.Equal(2, Vars("CABIN/Cabin/Ventti/Table/GameManager").GetFsmInt("BetStage").Value);
+        Assert.Equal(1, Globals.GetFsmInt("PlayerKeyRuscko").Value);
     }
 
     [Fact]
@@ -106,7 +106,7 @@ public class CustomizableStartTests
         Assert.Equal(new Vector3(-10, 0, 5), At("PLAYER"));
         Assert.NotNull(GameObject.Find("VenttiCharger"));
         Assert.Equal(new Vector3(-166.65f, -3.237f, 1019.634f), At("ITEMS/parts magazine(itemx)"));
-        Assert.Equal(2, Vars("CABIN/Cabin/Ventti/Table/GameManager").FindFsmInt("BetStage").Value);
+        Assert.Equal(2, Vars("CABIN/Cabin/Ventti/Table/GameManager").GetFsmInt("BetStage").Value);
     }
 
     [Fact]

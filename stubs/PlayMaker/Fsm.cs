@@ -63,7 +63,6 @@ namespace HutongGames.PlayMaker
         T Find<T>(string name) where T : NamedVariable => all.OfType<T>().FirstOrDefault(v => v.Name == name);
         public NamedVariable[] GetAllNamedVariables() => all.ToArray();
         public FsmFloat FindFsmFloat(string name) => Find<FsmFloat>(name);
-        public FsmInt FindFsmInt(string name) => Find<FsmInt>(name);
         public FsmBool FindFsmBool(string name) => Find<FsmBool>(name);
         public FsmString FindFsmString(string name) => Find<FsmString>(name);
         public FsmGameObject FindFsmGameObject(string name) => Find<FsmGameObject>(name);

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-        public static AssetBundle LoadFromFile(string path)
+        internal static AssetBundle LoadFromFile(string path)
         {
             if (!File.Exists(path)) return null;
             var bundle = new AssetBundle { name = Path.GetFileName(path) };

@@ -63,7 +63,6 @@ namespace UnityEngine
         }
 
         public GameObject(string name) : this(name, true) { }
-        public GameObject() : this("New Game Object", true) { }
 
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy) && (transform.parent != null || Engine.roots.Contains(this));

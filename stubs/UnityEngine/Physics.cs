@@ -43,7 +43,6 @@ namespace UnityEngine
         public bool isKinematic;
         public Vector3 velocity;
         public float angularDrag = 0.05f;
-        public float mass = 1;
     }
 
     public static class Physics

@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        internal Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public class RenderTexture : Texture { }
@@ -89,7 +89,7 @@ namespace UnityEngine
 
         public Color color { get => GetColor(Shader.PropertyToID("_Color")); set => SetColor(Shader.PropertyToID("_Color"), value); }
         public void SetColor(int id, Color value) => colors[id] = value;
-        public Color GetColor(int id) => colors.TryGetValue(id, out var c) ? c : Color.white;
+        Color GetColor(int id) => colors.TryGetValue(id, out var c) ? c : Color.white;
 
         public void CopyPropertiesFromMaterial(Material source)
         {
@@ -106,10 +106,10 @@ namespace UnityEngine
         public bool enabled = true;
         public ShadowCastingMode shadowCastingMode = ShadowCastingMode.On;
         public bool receiveShadows = true;
-        public Material[] sharedMaterials = new Material[0];
+        internal Material[] sharedMaterials = new Material[0];
         bool instanced;
 
-        public Material sharedMaterial
+        internal Material sharedMaterial
         {
             get => sharedMaterials.FirstOrDefault();
             set { if (sharedMaterials.Length == 0) sharedMaterials = new Material[1]; sharedMaterials[0] = value; }

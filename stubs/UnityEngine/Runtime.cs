@@ -12,7 +12,7 @@ namespace UnityEngine
         internal static void Reset() { time = 0; deltaTime = 0.02f; }
     }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, A = 97, E = 101, F = 102, Y = 121, LeftControl = 306 }
+    public enum KeyCode { None = 0, F = 102, LeftControl = 306 }
 
     public static class Input
     {
