@@ -18,10 +18,4 @@ static class Play
         Input.ReleaseMouse(button);
         ModLoader.Frames(1);
     }
-
-    public static T Fsm<T>(string path, string variable, int index = 0) where T : HutongGames.PlayMaker.NamedVariable =>
-        (T)System.Array.Find(GameObject.Find(path).GetComponents<PlayMakerFSM>()[index].FsmVariables.GetAllNamedVariables(), v => v.Name == variable);
-
-    public static T Global<T>(string variable) where T : HutongGames.PlayMaker.NamedVariable =>
-        (T)System.Array.Find(PlayMakerGlobals.Instance.Variables.GetAllNamedVariables(), v => v.Name == variable);
 }

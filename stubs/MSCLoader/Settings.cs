@@ -96,33 +96,18 @@ namespace MSCLoader
         }
     }
 
-    public class SettingsCheckBox
+    /// <summary>A setting of the new shape: reads its value from the settings page.</summary>
+    public abstract class SettingsValue<T>
     {
         readonly Settings s;
-        internal SettingsCheckBox(Settings s) { this.s = s; }
-        public bool GetValue() => (bool)s.Value;
+        internal SettingsValue(Settings s) { this.s = s; }
+        public T GetValue() => (T)s.Value;
     }
 
-    public class SettingsSlider
-    {
-        readonly Settings s;
-        internal SettingsSlider(Settings s) { this.s = s; }
-        public float GetValue() => (float)s.Value;
-    }
-
-    public class SettingsColorPicker
-    {
-        readonly Settings s;
-        internal SettingsColorPicker(Settings s) { this.s = s; }
-        public Color32 GetValue() => (Color32)s.Value;
-    }
-
-    public class SettingsTextBox
-    {
-        readonly Settings s;
-        internal SettingsTextBox(Settings s) { this.s = s; }
-        public string GetValue() => (string)s.Value;
-    }
+    public class SettingsCheckBox : SettingsValue<bool> { internal SettingsCheckBox(Settings s) : base(s) { } }
+    public class SettingsSlider : SettingsValue<float> { internal SettingsSlider(Settings s) : base(s) { } }
+    public class SettingsColorPicker : SettingsValue<Color32> { internal SettingsColorPicker(Settings s) : base(s) { } }
+    public class SettingsTextBox : SettingsValue<string> { internal SettingsTextBox(Settings s) : base(s) { } }
 
     public class SettingsDropDownList
     {
