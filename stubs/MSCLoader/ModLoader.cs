@@ -62,13 +62,19 @@ namespace MSCLoader
 
         public static void MainMenu()
         {
+            Enter(CurrentScene.MainMenu, 1, "MainMenu", GameWorld.BuildMenu);
+            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnMenuLoad, mod.OnMenuLoad);
+        }
+
+        /// <summary>Leaves the scene there is for a newly built one.</summary>
+        static void Enter(CurrentScene next, int level, string name, Action build)
+        {
             Engine.Reset();
             loaded = false;
-            GameWorld.BuildMenu();
-            scene = CurrentScene.MainMenu;
-            Application.loadedLevel = 1;
-            Application.loadedLevelName = "MainMenu";
-            foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnMenuLoad, mod.OnMenuLoad);
+            build();
+            scene = next;
+            Application.loadedLevel = level;
+            Application.loadedLevelName = name;
         }
 
         public static void NewGame()
@@ -80,12 +86,7 @@ namespace MSCLoader
         /// <summary>Loads the game scene: pre-load, a frame of the engine alone, load, post-load.</summary>
         public static void Continue()
         {
-            Engine.Reset();
-            loaded = false;
-            GameWorld.BuildGame();
-            scene = CurrentScene.Game;
-            Application.loadedLevel = 3;
-            Application.loadedLevelName = "GAME";
+            Enter(CurrentScene.Game, 3, "GAME", GameWorld.BuildGame);
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.PreLoad, null);
             Frames(1);
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnLoad, mod.OnLoad);

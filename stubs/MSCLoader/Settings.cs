@@ -26,12 +26,16 @@ namespace MSCLoader
 
         public object GetValue() => Value;
 
-        static Settings Add(Mod mod, SettingsKind kind, string id, string name, object value, Action action)
+        // Puts a setting on the page of the mod (or of the mod whose settings stage runs).
+        static Settings Put(Mod mod, Settings s, SettingsKind kind)
         {
-            var s = new Settings(id, name, value, action) { Kind = kind };
+            s.Kind = kind;
             ModLoader.Page(mod ?? ModLoader.settingsOf).Add(s);
             return s;
         }
+
+        static Settings Add(Mod mod, SettingsKind kind, string id, string name, object value, Action action) =>
+            Put(mod, new Settings(id, name, value, action), kind);
 
         public static void AddText(Mod mod, string text) => Add(mod, SettingsKind.Text, null, text, null, null);
         public static void AddText(string text, bool unused) => Add(null, SettingsKind.Text, null, text, null, null);
@@ -46,11 +50,7 @@ namespace MSCLoader
         public static SettingsCheckBox AddCheckBox(string id, string name, bool value, Action onValueChanged, bool unused) =>
             new SettingsCheckBox(Add(null, SettingsKind.CheckBox, id, name, value, onValueChanged));
 
-        public static void AddCheckBox(Mod mod, Settings setting)
-        {
-            setting.Kind = SettingsKind.CheckBox;
-            ModLoader.Page(mod).Add(setting);
-        }
+        public static void AddCheckBox(Mod mod, Settings setting) => Put(mod, setting, SettingsKind.CheckBox);
 
         public static SettingsSlider AddSlider(string id, string name, float min, float max, float value, Action onValueChanged = null)
         {
@@ -64,9 +64,8 @@ namespace MSCLoader
 
         public static void AddSlider(Mod mod, Settings setting, float min, float max)
         {
-            setting.Kind = SettingsKind.Slider;
+            Put(mod, setting, SettingsKind.Slider);
             setting.Min = min; setting.Max = max;
-            ModLoader.Page(mod).Add(setting);
         }
 
         public static SettingsColorPicker AddColorPickerRGB(string id, string name, Color32 value, Action onValueChanged = null) =>

@@ -14,45 +14,41 @@ namespace HutongGames.PlayMaker
         internal NamedVariable Copy() => (NamedVariable)MemberwiseClone();
     }
 
-    public class FsmFloat : NamedVariable
+    /// <summary>A named variable holding one value of its type.</summary>
+    public abstract class NamedVariable<T> : NamedVariable
     {
-        public float Value;
+        public T Value;
         internal override object Boxed => Value;
+    }
+
+    public class FsmFloat : NamedVariable<float>
+    {
         public static implicit operator FsmFloat(float value) => new FsmFloat { Value = value };
     }
 
-    public class FsmInt : NamedVariable
+    public class FsmInt : NamedVariable<int>
     {
-        public int Value;
-        internal override object Boxed => Value;
         public static implicit operator FsmInt(int value) => new FsmInt { Value = value };
     }
 
-    public class FsmBool : NamedVariable
+    public class FsmBool : NamedVariable<bool>
     {
-        public bool Value;
-        internal override object Boxed => Value;
         public static implicit operator FsmBool(bool value) => new FsmBool { Value = value };
     }
 
-    public class FsmString : NamedVariable
+    public class FsmString : NamedVariable<string>
     {
-        public string Value = "";
-        internal override object Boxed => Value;
+        public FsmString() { Value = ""; }
         public static implicit operator FsmString(string value) => new FsmString { Value = value };
     }
 
-    public class FsmGameObject : NamedVariable
+    public class FsmGameObject : NamedVariable<GameObject>
     {
-        public GameObject Value;
-        internal override object Boxed => Value;
         public static implicit operator FsmGameObject(GameObject value) => new FsmGameObject { Value = value };
     }
 
-    public class FsmVector3 : NamedVariable
+    public class FsmVector3 : NamedVariable<Vector3>
     {
-        public Vector3 Value;
-        internal override object Boxed => Value;
         public static implicit operator FsmVector3(Vector3 value) => new FsmVector3 { Value = value };
     }
 
@@ -88,6 +84,7 @@ namespace HutongGames.PlayMaker
         public virtual void OnEnter() { }
         public void Finish() => Finished = true;
         internal void Enter() { Finished = false; OnEnter(); }
+        internal FsmStateAction Copy() => (FsmStateAction)MemberwiseClone();
     }
 
     public class FsmTransition
@@ -150,7 +147,7 @@ namespace HutongGames.PlayMaker
         static FsmStateAction CopyAction(FsmStateAction a, Dictionary<NamedVariable, NamedVariable> map)
         {
             if (a == null) return null;
-            var copy = (FsmStateAction)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(a, null);
+            var copy = a.Copy();
             foreach (var f in a.GetType().GetFields())
                 if (f.GetValue(a) is NamedVariable v && map.TryGetValue(v, out var mapped)) f.SetValue(copy, mapped);
             return copy;

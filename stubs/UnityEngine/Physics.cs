@@ -54,9 +54,6 @@ namespace UnityEngine
         }
 
         /// <summary>For runs and tests, as the stand-in simulates no joints: a joint of this object breaks under that force.</summary>
-        public static void BreakJoint(GameObject go, float breakForce)
-        {
-            foreach (var c in go.GetComponents<MonoBehaviour>()) if (c.enabled && go.activeInHierarchy) Engine.Send(c, "OnJointBreak", breakForce);
-        }
+        public static void BreakJoint(GameObject go, float breakForce) => Engine.SendToObject(go, "OnJointBreak", breakForce);
     }
 }

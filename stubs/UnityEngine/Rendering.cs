@@ -16,15 +16,9 @@ namespace UnityEngine
         public Vector3[] normals = new Vector3[0];
         public Vector4[] tangents = new Vector4[0];
         public int[] triangles = new int[0];
-        MeshTopology topology;
-        int[] indices = new int[0];
 
-        public void SetIndices(int[] indices, MeshTopology topology, int submesh)
-        {
-            this.topology = topology;
-            this.indices = indices;
+        public void SetIndices(int[] indices, MeshTopology topology, int submesh) =>
             triangles = topology == MeshTopology.Triangles ? indices : new int[0];
-        }
 
         // A unit cube for every primitive type: eight corners, twelve triangles.
         internal static Mesh Primitive(PrimitiveType type)

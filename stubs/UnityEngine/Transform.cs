@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public class Transform : Component
     {
-        Transform parentValue;
+        internal Transform parentValue;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
