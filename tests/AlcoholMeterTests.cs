@@ -1,3 +1,4 @@
+using System.Linq;
 using MSCLoader;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,8 @@ public class AlcoholMeterTests
         var jail = GameObject.Find("GUI/HUD").transform.Find("Jailtime");
         Assert.Equal(new Vector3(-11.5f, 6f, 0), jail.localPosition);
         Assert.False(jail.gameObject.activeSelf);
+        var hud = GameObject.Find("GUI/HUD").transform;
+        Assert.Equal(hud.childCount, Enumerable.Range(0, hud.childCount).Select(i => hud.GetChild(i).localPosition.y).Distinct().Count());
     }
 
     [Fact]

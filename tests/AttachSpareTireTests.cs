@@ -21,21 +21,31 @@ public class AttachSpareTireTests
     }
 
     [Fact]
-    public void PuttingATireInTheTriggerAttachesItAndTakingItOffClearsTheCorner()
+    public void TheTriggerHoldsOneTireAndTakingTheSpareOffClearsItsCorner()
     {
         Play.NewGame(new AttachSpareTire.AttachSpareTire());
+        ModLoader.Frames(1);
+        var trigger = GameObject.Find("SATSUMA(557kg, 248)/trigger_spare_tire").transform;
+        var spare = trigger.Find("tire2(Clone)").gameObject;
         var tire = GameObject.Find("tire0(Clone)");
+        var away = tire.transform.position;
 
-        tire.transform.position = GameObject.Find("SATSUMA(557kg, 248)/trigger_spare_tire").transform.position;
+        tire.transform.position = trigger.position;
+        ModLoader.Frames(1);
+        Assert.Equal("FL", Corner(tire));
+
+        Input.mouseOver = spare;
+        Play.Click(1);
+        Assert.Equal("", Corner(spare));
+        Assert.Null(spare.transform.parent);
+        Assert.False(spare.GetComponent<Rigidbody>().isKinematic);
+
+        tire.transform.position = away;
+        ModLoader.Frames(1);
+        tire.transform.position = trigger.position;
         ModLoader.Frames(1);
         Assert.Equal("SPARE", Corner(tire));
         Assert.Equal("trigger_spare_tire", tire.transform.parent.name);
-
-        Input.mouseOver = tire;
-        Play.Click(1);
-        Assert.Equal("", Corner(tire));
-        Assert.Null(tire.transform.parent);
-        Assert.False(tire.GetComponent<Rigidbody>().isKinematic);
     }
 
     [Fact]

@@ -117,6 +117,8 @@ public class BetterLogsTests
         Assert.Equal(2, OnBed());
         ModLoader.Frames(2, 0.5f);
         Assert.Equal(3, OnBed());
+        ModLoader.Frames(4, 0.5f);
+        Assert.Equal(3, OnBed());
     }
 
     [Fact]

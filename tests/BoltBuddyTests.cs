@@ -92,7 +92,7 @@ public class BoltBuddyTests
     static string OverlayColorShader() => Overlay("oilpan(Clone)/bolt0").GetComponent<MeshRenderer>().material.shader.name;
 
     [Fact]
-    public void TheWrenchPromptReadsTheBoltSizeUnlessTheWrenchFitsAndOnlyWrongToolIsOn()
+    public void TheWrenchPromptReadsTheBoltSizeUnlessTheWrenchFitsAndOnlyWrongToolIsOnAlsoAfterTheMenu()
     {
         var mod = Start();
         var check = GameObject.Find("PLAYER/Pivot/AnimPivot/Camera/FPSCamera/2Spanner/Raycast").GetComponent<PlayMakerFSM>();
@@ -110,6 +110,15 @@ public class BoltBuddyTests
         check.FsmVariables.FindFsmFloat("BoltSize").Value = 1.3f;
         check.Fsm.SetState("State 2");
         Assert.Equal("Size 13", prompt.Value);
+
+        ModLoader.MainMenu();
+        ModLoader.Continue();
+        ModLoader.Frames(2);
+        check = GameObject.Find("PLAYER/Pivot/AnimPivot/Camera/FPSCamera/2Spanner/Raycast").GetComponent<PlayMakerFSM>();
+        prompt = PlayMakerGlobals.Instance.Variables.FindFsmString("GUIinteraction");
+        check.FsmVariables.FindFsmFloat("BoltSize").Value = 1.2f;
+        check.Fsm.SetState("State 2");
+        Assert.Equal("Size 12", prompt.Value);
     }
 
     [Fact]

@@ -37,7 +37,7 @@ public class CustomizableStartTests
     }
 
     [Fact]
-    public void HouseStartSpawnsAndPlacesItemsRepairsGivesKeysAndAsksToSave()
+    public void HouseStartSpawnsAndPlacesItemsRepairsGivesKeysAndAsksToSaveOnce()
     {
         Start(0);
 
@@ -63,6 +63,11 @@ public class CustomizableStartTests
         ModUI.Answer(true);
         Assert.Equal("Save", save.Fsm.ActiveStateName);
         Assert.Equal("MainMenu", Application.loadedLevelName);
+
+        ModLoader.Continue();
+        Assert.Equal(1000f, Globals.FindFsmFloat("PlayerMoney").Value);
+        Assert.Null(GameObject.Find("sausages(itemx)"));
+        Assert.Null(ModUI.OpenMessage);
     }
 
     [Fact]

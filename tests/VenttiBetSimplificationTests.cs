@@ -9,7 +9,6 @@ public class VenttiBetSimplificationTests
     public void HoveringTheDetectorShowsTheLimitAndClicksRaiseAndLowerIt()
     {
         Play.NewGame(new Ventti_bet_simplification.Ventti_bet_simplification());
-        ModLoader.Frames(1);
         var bet = GameObject.Find("CABIN/Cabin/Ventti/Table/GAME/Gamestuff/Bet").GetComponent<PlayMakerFSM>().FsmVariables;
         var globals = PlayMakerGlobals.Instance.Variables;
         globals.FindFsmFloat("PlayerMoney").Value = 300;

@@ -29,6 +29,7 @@ internal static partial class GameWorld
     {
         var material = new Material(Shader.Find("GUI/Text Shader")) { color = new Color(0.85f, 0.85f, 0) };
         string[] lines = { "Money", "Stress", "Hunger", "Jailtime", "Day" };
+        float[] heights = { 6.8f, 5.6f, 5.2f, 6.4f, 4.8f };
         for (int i = 0; i < lines.Length; i++)
         {
             var label = Obj("GUI/HUD/" + lines[i] + "/HUDLabel", typeof(TextMesh));
@@ -37,7 +38,7 @@ internal static partial class GameWorld
             Obj("GUI/HUD/" + lines[i] + "/HUDLabel/HUDLabelShadow", typeof(TextMesh)).GetComponent<TextMesh>().text = lines[i].ToUpper();
             var value = Obj("GUI/HUD/" + lines[i] + "/HUDValue", typeof(TextMesh)).At(2, 0, 0);
             Fsm(value, "Logic", Vars(S("Text", lines[i] == "Day" ? "MONDAY" : "0")));
-            Obj("GUI/HUD/" + lines[i]).At(-11.5f, 6.4f - i * 0.4f, 0);
+            Obj("GUI/HUD/" + lines[i]).At(-11.5f, heights[i], 0);
         }
         Obj("GUI/HUD/Jailtime").Inactive();
         Global(F("PlayerDrunkAdjusted", 0));

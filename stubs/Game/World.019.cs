@@ -12,9 +12,10 @@ internal static partial class GameWorld
         Obj(hall).At(-15, 0, 30);
         Fsm(Obj("FLATBED/Bed/LogTrigger", typeof(BoxCollider)), "Logic", Vars(F("Logs", 400), F("Price", 300)));
         Obj("FLATBED").At(-5, 0, 38);
-        for (int i = 0; i < 3; i++)
+        // Three logs by the stump, one 7.35 m away on the diagonal.
+        foreach (var (x, z) in new[] { (-12f, 33f), (-11.5f, 33f), (-11f, 33f), (-6.8f, 37.2f) })
         {
-            var log = new GameObject("firewood(Clone)").At(-12 + i * 0.5f, 0.2f, 33);
+            var log = new GameObject("firewood(Clone)").At(x, 0.2f, z);
             log.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.5f);
             log.AddComponent<Rigidbody>();
         }

@@ -12,7 +12,7 @@ namespace MSCLoader
     [Flags]
     public enum Game { MySummerCar = 1, MyWinterCar = 2 }
 
-    public enum CurrentScene { MainMenu, Game }
+    public enum CurrentScene { MainMenu, Game, None }
 
     public abstract class Mod
     {

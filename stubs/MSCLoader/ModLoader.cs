@@ -40,10 +40,18 @@ namespace MSCLoader
             CurrentGame = Game.MySummerCar;
             ModUI.OpenMessage = null;
             lock (ModConsole.History) ModConsole.History.Clear();
-            LoadedMods.Clear(); pages.Clear();
-            LoadedMods.AddRange(mods);
+            scene = CurrentScene.None;
             Application.persistentDataPath = saveFolder ?? Directory.CreateTempSubdirectory("save").FullName;
             Application.levelLoader = LoadLevel;
+            SetUp(mods, new Dictionary<Type, List<Settings>>());
+            MainMenu();
+        }
+
+        // Setup, the settings pages (given the values set on the earlier pages), settings loaded.
+        static void SetUp(IEnumerable<Mod> mods, Dictionary<Type, List<Settings>> earlier)
+        {
+            LoadedMods.Clear(); pages.Clear();
+            LoadedMods.AddRange(mods);
             foreach (var mod in LoadedMods)
             {
                 ModConsole.Print($"Loading mod {mod.Name} ({mod.ID}) {mod.Version} by {mod.Author}");
@@ -54,15 +62,21 @@ namespace MSCLoader
                 settingsOf = mod;
                 Page(mod);
                 Run(mod, Mod.Setup.ModSettings, mod.ModSettings);
+                if (earlier.TryGetValue(mod.GetType(), out var old))
+                    foreach (var s in Page(mod).Where(s => s.ID != null))
+                        s.Value = old.FirstOrDefault(o => o.ID == s.ID)?.Value ?? s.Value;
             }
             settingsOf = null;
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnModSettingsLoaded, mod.ModSettingsLoaded);
-            MainMenu();
         }
 
+        /// <summary>The main menu; coming back from the game, the mods are reset as if the game had just started.</summary>
         public static void MainMenu()
         {
+            bool fromGame = scene == CurrentScene.Game;
             Enter(CurrentScene.MainMenu, 1, "MainMenu", GameWorld.BuildMenu);
+            if (fromGame)
+                SetUp(LoadedMods.Select(m => (Mod)Activator.CreateInstance(m.GetType())).ToArray(), LoadedMods.ToDictionary(m => m.GetType(), Page));
             foreach (var mod in LoadedMods) Run(mod, Mod.Setup.OnMenuLoad, mod.OnMenuLoad);
         }
 
@@ -108,6 +122,7 @@ namespace MSCLoader
                 Time.deltaTime = deltaTime;
                 Time.time += deltaTime;
                 Input.NextFrame();
+                Engine.Start();
                 Engine.Physics();
                 Engine.Mouse();
                 Engine.Update();

@@ -1,5 +1,5 @@
 // Stand-in for the OASIS library's attachable part, written from 012's use of it: a loose part whose
-// collider enters one of its triggers attaches there; a right click on the attached part takes it off.
+// collider enters one of its free triggers attaches there (a trigger holds one part); a right click on the attached part takes it off.
 using System;
 using UnityEngine;
 
@@ -19,7 +19,7 @@ namespace OASIS
 
         void OnTriggerEnter(Collider other)
         {
-            if (attachedTo < 0 && Array.IndexOf(triggers, other) is int index && index >= 0) Attach(index);
+            if (attachedTo < 0 && Array.IndexOf(triggers, other) is int index && index >= 0 && other.GetComponentInChildren<Part>() == null) Attach(index);
         }
 
         void OnMouseOver()

@@ -125,6 +125,13 @@ namespace UnityEngine
             Math.Abs(center.x - o.center.x) <= (size.x + o.size.x) / 2 &&
             Math.Abs(center.y - o.center.y) <= (size.y + o.size.y) / 2 &&
             Math.Abs(center.z - o.center.z) <= (size.z + o.size.z) / 2;
+        // The squared distance from a point to the box (0 inside).
+        internal float SqrDistance(Vector3 p)
+        {
+            float Out(float v, float c, float s) => Math.Max(Math.Abs(v - c) - s / 2, 0);
+            float x = Out(p.x, center.x, size.x), y = Out(p.y, center.y, size.y), z = Out(p.z, center.z, size.z);
+            return x * x + y * y + z * z;
+        }
     }
 
     public static class Mathf

@@ -138,7 +138,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool started;
+        internal bool started, awake;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

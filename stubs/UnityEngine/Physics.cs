@@ -49,8 +49,7 @@ namespace UnityEngine
     {
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
-            var sphere = new Bounds(position, Vector3.one * (2 * radius));
-            return Engine.AllObjects<Collider>(false).Where(c => c.enabled && c.bounds.Intersects(sphere)).ToArray();
+            return Engine.AllObjects<Collider>(false).Where(c => c.enabled && c.bounds.SqrDistance(position) <= radius * radius).ToArray();
         }
 
         /// <summary>For runs and tests, as the stand-in simulates no joints: a joint of this object breaks under that force.</summary>
