@@ -22,7 +22,7 @@ public class BoltBuddyTests
     static string[] Screen() => GUI.screen.Select(d => d.text).Distinct().ToArray();
 
     [Fact]
-    public void LooseBoltsGetOverlaysInTheirPartsColours()
+    public void TheFiveNearestPartsWithLooseBoltsGetTheirColoursAndTheRestTheBackdrop()
     {
         Start();
 
@@ -32,6 +32,8 @@ public class BoltBuddyTests
         Assert.Equal(main, OverlayColor("crankshaft pulley(Clone)/bolt1"));
         Assert.Null(Overlay("crankshaft pulley(Clone)/bolt2"));
         Assert.Equal(new Color(1f, 0.55f, 0.1f, 0.65f), OverlayColor("oilpan(Clone)/bolt0"));
+        Assert.Equal(new Color(1f, 0.9f, 0.2f, 0.65f), OverlayColor("headers(Clone)/bolt0"));
+        Assert.Equal(dim, OverlayColor("block(Clone)/bolt0"));
         Assert.Equal(dim, OverlayColor("water pump(Clone)/bolt0"));
         Assert.Null(Overlay("starter(Clone)/bolt0"));
 
@@ -55,7 +57,13 @@ public class BoltBuddyTests
     public void SizeLabelsShowOverLooseBoltsWithinTheLabelDistance()
     {
         var mod = Start();
-        Assert.Equal(new[] { "10", "10", "8", "8" }, Labels());
+        Assert.Equal(new[] { "10", "10", "12", "7", "8", "8" }, Labels());
+
+        ModLoader.ChangeSetting(mod, "labelDistance", 5f);
+        ModLoader.Frames(1);
+        Assert.Equal(new[] { "10", "10", "11", "12", "7", "8", "8", "9" }, Labels());
+        var backdrop = Object.FindObjectsOfType<TextMesh>().First(t => t.text == "11").GetComponent<MeshRenderer>().material.color;
+        Assert.Equal((Color)new Color32(38, 140, 255, 255), backdrop);
 
         ModLoader.ChangeSetting(mod, "labelDistance", 1.5f);
         ModLoader.Frames(1);
@@ -73,6 +81,8 @@ public class BoltBuddyTests
 
         Assert.Contains("crankshaft pulley", Screen());
         Assert.Contains("oilpan", Screen());
+        Assert.Contains("headers", Screen());
+        Assert.DoesNotContain("block", Screen());
         Assert.DoesNotContain("water pump", Screen());
         Assert.DoesNotContain("starter", Screen());
     }
@@ -136,6 +146,6 @@ public class BoltBuddyTests
         inMenu.Value = false;
         ModLoader.Frames(1);
         Assert.True(Overlay("oilpan(Clone)/bolt0").gameObject.activeSelf);
-        Assert.Equal(4, Labels().Length);
+        Assert.Equal(6, Labels().Length);
     }
 }

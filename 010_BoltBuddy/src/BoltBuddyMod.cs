@@ -119,8 +119,8 @@ namespace BoltBuddy
         }
 
         // ------------------------------------------------------------------
-        // Groups with a loose bolt: those whose nearest loose bolt is within
-        // the label distance are the jobs, nearest first; the rest are the
+        // Groups with a loose bolt, nearest first: the five nearest are the
+        // jobs (the main color and the palette's four), the rest are the
         // backdrop.
         // ------------------------------------------------------------------
         void SortJobs()
@@ -130,7 +130,6 @@ namespace BoltBuddy
             var cam = Camera.main;
             if (cam == null) return;
             Vector3 camPos = cam.transform.position;
-            float maxDist = SettingLabelDistance.GetValue();
 
             var distances = new Dictionary<BoltGroup, float>();
             for (int gi = 0; gi < _groups.Count; gi++)
@@ -145,9 +144,11 @@ namespace BoltBuddy
                 }
                 if (nearest == float.MaxValue) continue;
                 distances[g] = nearest;
-                if (nearest <= maxDist) _jobs.Add(g); else _allUntight.Add(g);
+                _allUntight.Add(g);
             }
-            _jobs.Sort((a, b) => distances[a].CompareTo(distances[b]));
+            _allUntight.Sort((a, b) => distances[a].CompareTo(distances[b]));
+            _jobs.AddRange(_allUntight.GetRange(0, Math.Min(5, _allUntight.Count)));
+            _allUntight.RemoveRange(0, _jobs.Count);
         }
     }
 
