@@ -1,4 +1,5 @@
 using System.Linq;
+using HutongGames.PlayMaker;
 using MSCLoader;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,10 @@ public class BetterLogsTests
 {
     const string Lights = "YARD/MachineHall/ShedHallLights(Clone)";
     static GameObject Switch => GameObject.Find(Lights + "/light_switch");
-    static Transform Holder => GameObject.Find(Lights + "/singleFuseBox/FusePivot").transform.Find("FuseHolder");
+    static BetterLogs.FuseAssemblyTU Pivot => GameObject.Find(Lights + "/singleFuseBox/FusePivot").GetComponent<BetterLogs.FuseAssemblyTU>();
+    static Transform Holder => Pivot.transform.Find("FuseHolder");
+    static Transform ItemPivot => PlayMakerGlobals.Instance.Variables.FindFsmGameObject("ItemPivot").Value.transform;
+    static bool Prompt(string name) => PlayMakerGlobals.Instance.Variables.FindFsmBool(name).Value;
     static bool LightsBurn => GameObject.Find(Lights).GetComponentsInChildren<Light>().All(l => l.enabled);
     static GameObject Canvas => GameObject.Find("TUGUI").transform.Find("LogsCanvasTU(Clone)").gameObject;
     static string Value(int i) => Canvas.transform.Find($"Panel/Text{i}Shawdow/value{i}Shawdow/value{i}").GetComponent<UnityEngine.UI.Text>().text;
@@ -53,39 +57,102 @@ public class BetterLogsTests
     }
 
     [Fact]
-    public void LoadingPutsTheLightsInTheHallWithATightGoodFuse()
+    public void LoadingPutsTheLightsInTheHallWithAnEmptyHolderScrewedIn()
     {
         NewGame();
 
         Assert.Equal("MachineHall", GameObject.Find("ShedHallLights(Clone)").transform.parent.name);
         Assert.NotNull(Switch.GetComponent<BetterLogs.SwitchBehaviorTU>());
-        var fuse = GameObject.Find(Lights + "/singleFuseBox/FusePivot").GetComponent<BetterLogs.FuseAssemblyTU>();
-        Assert.Equal(fuse.transform, Holder.parent);
-        Assert.True(fuse.isInserted && fuse.HasFuse && !fuse.IsBlown);
-        Assert.Equal(8, fuse.tightness);
+        Assert.Equal(Pivot.transform, Holder.parent);
+        Assert.True(Pivot.isInserted && !Pivot.HasFuse && Holder.Find("FuseTrigger").gameObject.activeSelf);
+        Assert.Equal(8, Pivot.tightness);
         Assert.False(LightsBurn);
     }
 
     [Fact]
-    public void TheSwitchWorksNearbyAndTheLightsNeedAGoodFuse()
+    public void TheSwitchFlipsOnlyNearbyAndWithoutAFuseTheLightsStayDark()
     {
         NewGame();
-        var kwh = PlayMakerGlobals.Instance.Variables.FindFsmFloat("HouseElectricityKWH");
 
         Input.mouseOver = Switch;
         Play.Click(0);
-        Assert.False(LightsBurn);
+        Assert.False(Switch.GetComponent<BetterLogs.SwitchBehaviorTU>().On);
         Input.mouseOver = null;
 
         FlipSwitch();
         Assert.True(PlayMakerGlobals.Instance.Variables.FindFsmBool("GUIuse").Value);
+        Assert.True(Switch.GetComponent<BetterLogs.SwitchBehaviorTU>().On);
+        Assert.False(LightsBurn);
+    }
+
+    static void Scroll(int notches)
+    {
+        for (int i = 0; i < System.Math.Abs(notches); i++) { Input.ScrollMouse(System.Math.Sign(notches)); ModLoader.Frames(1); }
+    }
+
+    // Unscrews the holder, takes it out, swaps its fuse for a new one, seats it and screws it in.
+    static void ReplaceFuse(Transform holder, GameObject newFuse)
+    {
+        WalkTo(Pivot.transform.position);
+        Input.mouseOver = Pivot.gameObject;
+        Scroll(-8);
+        Assert.True(Prompt("GUIdisassemble"));
+        Play.Click(1);
+        Assert.False(Pivot.isInserted);
+        Assert.Null(holder.parent);
+        Input.mouseOver = null;
+
+        if (Pivot.HasFuse)
+        {
+            var aim = GameObject.Find("PLAYER/Pivot/AnimPivot/Camera/FPSCamera/1Hand_Assemble/Hand").GetComponent<PlayMakerFSM>().FsmVariables.FindFsmGameObject("RaycastHitObject");
+            aim.Value = holder.Find("Fuse").gameObject;
+            ModLoader.Frames(1);
+            Assert.True(Prompt("GUIdisassemble"));
+            Play.Click(1);
+            aim.Value = null;
+            Assert.True(!Pivot.HasFuse && holder.Find("FuseTrigger").gameObject.activeSelf);
+        }
+
+        newFuse.transform.SetParent(ItemPivot);
+        newFuse.transform.position = holder.Find("FuseTrigger").position;
+        ModLoader.Frames(1);
+        Assert.True(Prompt("GUIassemble"));
+        Play.Click(0);
+        Assert.True(Pivot.HasFuse && !Pivot.IsBlown && !newFuse);
+
+        holder.SetParent(ItemPivot);
+        ModLoader.Frames(1);
+        Assert.True(Prompt("GUIassemble"));
+        Play.Click(0);
+        Assert.True(Pivot.isInserted);
+        Assert.Equal(0, Pivot.tightness);
+
+        Input.mouseOver = Pivot.gameObject;
+        Scroll(9);
+        Assert.Equal(8, Pivot.tightness);
+        Input.mouseOver = null;
+    }
+
+    [Fact]
+    public void APersonFitsAFuseAndReplacesItWhenItBlows()
+    {
+        NewGame();
+        var holder = Holder;
+        var fuses = Object.FindObjectsOfType<GameObject>().Where(g => g.name == "fuse(itemx)").ToArray();
+        var kwh = PlayMakerGlobals.Instance.Variables.FindFsmFloat("HouseElectricityKWH");
+
+        ReplaceFuse(holder, fuses[0]);
+        FlipSwitch();
         Assert.True(LightsBurn);
         ModLoader.Frames(10, 0.5f);
         Assert.True(kwh.Value > 12);
 
-        Holder.Find("Fuse/Tip").gameObject.SetActive(false);
+        Pivot.BlowFuse();
         ModLoader.Frames(1);
         Assert.False(LightsBurn);
+
+        ReplaceFuse(holder, fuses[1]);
+        Assert.True(LightsBurn);
     }
 
     [Fact]
@@ -126,7 +193,9 @@ public class BetterLogsTests
     {
         NewGame();
         FlipSwitch();
-        Holder.Find("Fuse/Tip").gameObject.SetActive(false);
+        WalkTo(Pivot.transform.position);
+        Input.mouseOver = Pivot.gameObject;
+        Scroll(-3);
 
         ModLoader.Save();
         ModLoader.MainMenu();
@@ -134,8 +203,8 @@ public class BetterLogsTests
         ModLoader.Frames(1);
 
         Assert.True(Switch.GetComponent<BetterLogs.SwitchBehaviorTU>().On);
-        Assert.False(Holder.Find("Fuse/Tip").gameObject.activeSelf);
-        Assert.False(LightsBurn);
+        Assert.Equal(5, Pivot.tightness);
+        Assert.False(Pivot.HasFuse);
     }
 
     [Fact]

@@ -232,11 +232,11 @@ namespace BetterLogs
 				Transform TriggerFuseTU = fuseTU.transform.Find("FuseTrigger");
 				Transform PhysicalFuseTU = fuseTU.transform.Find("Fuse");
 
-				TriggerFuseTU.gameObject.SetActive(false);
-				PhysicalFuseTU.gameObject.SetActive(true);
+				TriggerFuseTU.gameObject.SetActive(true);
+				PhysicalFuseTU.gameObject.SetActive(false);
 
 				Transform tip = PhysicalFuseTU.transform.Find("Tip");
-				tip.gameObject.SetActive(true);
+				tip.gameObject.SetActive(false);
 
 				GameObject fusePivotSCC = GameObject.Find(ShedPaths.GetCurrentPath() + "/ShedHallLights(Clone)/singleFuseBox/FusePivot");
 				FuseAssemblyTU fuseSCC = fusePivotSCC.GetComponent<FuseAssemblyTU>();

@@ -1,4 +1,4 @@
-// Stand-in for the game's world: what 019 looks up (the flatbed's log trigger, the machine hall and its stump, logs, firewood).
+// Stand-in for the game's world: what 019 looks up (the flatbed's log trigger, the machine hall and its stump, logs, firewood, fuses).
 using HutongGames.PlayMaker;
 using MSCLoader;
 using UnityEngine;
@@ -19,6 +19,8 @@ internal static partial class GameWorld
             log.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.5f);
             log.AddComponent<Rigidbody>();
         }
+        for (int i = 0; i < 2; i++)
+            new GameObject("fuse(itemx)").At(-14 + i * 0.3f, 0.1f, 26).AddComponent<BoxCollider>().size = new Vector3(0.05f, 0.02f, 0.02f);
         Obj("LogSpawner/log/log(Clone)", typeof(Rigidbody)).At(0, 0.5f, 0);
         Obj("LogSpawner/log", typeof(Rigidbody));
         Obj("LogSpawner").At(20, 0, 40).Inactive();

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's asset bundles. A bundle file here is plain text, one object a line,
-// "path: Type, Type": the first segment of the path is a prefab's root; a line naming Mesh or Texture2D declares such an asset.
+// "path: Type, Type": the first segment of the path is a prefab's root; a line naming Mesh or Texture2D declares such an asset;
+// a collider type followed by " trigger" is a trigger.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,8 +35,11 @@ namespace UnityEngine
                     if (child == null) { child = new GameObject(part, false).transform; child.SetParent(t, false); }
                     t = child;
                 }
-                foreach (var type in types)
-                    t.gameObject.AddComponent(Type.GetType("UnityEngine." + type) ?? Type.GetType("UnityEngine.UI." + type) ?? throw new InvalidDataException("unknown type " + type));
+                foreach (var type in types.Select(x => x.Split(' ')))
+                {
+                    var c = t.gameObject.AddComponent(Type.GetType("UnityEngine." + type[0]) ?? Type.GetType("UnityEngine.UI." + type[0]) ?? throw new InvalidDataException("unknown type " + type[0]));
+                    if (c is Collider collider) collider.isTrigger = type.Contains("trigger");
+                }
             }
             return bundle;
         }

@@ -18,12 +18,14 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly bool[] mouseHeld = new bool[3], mousePressed = new bool[3], mouseDown = new bool[3];
+        static float scrolled, scroll;
 
         public static Vector3 mousePosition { get; private set; }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetMouseButton(int button) => mouseHeld[button];
         public static bool GetMouseButtonDown(int button) => mouseDown[button];
+        public static float GetAxis(string axisName) => axisName == "Mouse ScrollWheel" ? scroll : 0f;
 
         // The device: a run or test plays the person through the members below; they exist for that purpose only.
         public static void PressKey(KeyCode key) { held.Add(key); pressed.Add(key); }
@@ -31,6 +33,8 @@ namespace UnityEngine
         public static void PressMouse(int button) { mouseHeld[button] = true; mousePressed[button] = true; }
         public static void ReleaseMouse(int button) => mouseHeld[button] = false;
         public static void MoveMouse(float x, float y) => mousePosition = new Vector3(x, y, 0);
+        /// <summary>Turns the mouse wheel by notches (up is positive); the next frame reads 0.1 a notch.</summary>
+        public static void ScrollMouse(int notches) => scrolled += notches * 0.1f;
         /// <summary>The object under the mouse pointer; the engine sends OnMouseOver and OnMouseExit from it.</summary>
         public static GameObject mouseOver;
 
@@ -39,13 +43,14 @@ namespace UnityEngine
         {
             down.Clear(); down.UnionWith(pressed); pressed.Clear();
             for (int i = 0; i < 3; i++) { mouseDown[i] = mousePressed[i]; mousePressed[i] = false; }
+            scroll = scrolled; scrolled = 0;
         }
 
         internal static void Reset()
         {
             held.Clear(); pressed.Clear(); down.Clear();
             Array.Clear(mouseHeld); Array.Clear(mousePressed); Array.Clear(mouseDown);
-            mouseOver = null; mousePosition = Vector3.zero;
+            mouseOver = null; mousePosition = Vector3.zero; scroll = scrolled = 0;
         }
     }
 
