@@ -56,7 +56,7 @@ public class RallyTimesTests
     }
 
     [Fact]
-    public void FinishingSavesTheResultAsLastForTheNextLoad()
+    public void FinishingSavesTheResultAsLastForTheNextLoadsAlsoPastASaveWithoutARally()
     {
         NewGame();
         Drive("SATURDAY", "00:12:34", 5);
@@ -67,6 +67,11 @@ public class RallyTimesTests
         Assert.Equal("00:12:345", Row("PersonalBestTimeText"));
         Assert.Equal("", countdown.GetComponent<TextMesh>().text);
         Assert.False(countdown.activeSelf);
+
+        ModLoader.Save();
+        ModLoader.MainMenu();
+        ModLoader.Continue();
+        Assert.Equal("00:12:345", Row("PersonalBestTimeText"));
 
         ModLoader.Save();
         ModLoader.MainMenu();

@@ -173,6 +173,7 @@ namespace RallyTimes
             SetupHUDLabels();           
             SetupHUDText();
             FindGameObjects();  
+            writePB.pbTime = saveData.LastTime;
         }
 
         public override void OnSave()
