@@ -93,15 +93,25 @@ public class BetterLogsTests
     // Unscrews the holder, takes it out, swaps its fuse for a new one, seats it and screws it in.
     static void ReplaceFuse(Transform holder, GameObject newFuse)
     {
+        TakeOut(holder);
+        FitFuseAndSeat(holder, newFuse);
+    }
+
+    static void TakeOut(Transform holder)
+    {
         WalkTo(Pivot.transform.position);
         Input.mouseOver = Pivot.gameObject;
-        Scroll(-8);
+        Scroll(-Pivot.tightness);
         Assert.True(Prompt("GUIdisassemble"));
         Play.Click(1);
         Assert.False(Pivot.isInserted);
         Assert.Null(holder.parent);
         Input.mouseOver = null;
+    }
 
+    static void FitFuseAndSeat(Transform holder, GameObject newFuse)
+    {
+        WalkTo(Pivot.transform.position);
         if (Pivot.HasFuse)
         {
             var aim = GameObject.Find("PLAYER/Pivot/AnimPivot/Camera/FPSCamera/1Hand_Assemble/Hand").GetComponent<PlayMakerFSM>().FsmVariables.FindFsmGameObject("RaycastHitObject");
@@ -121,7 +131,8 @@ public class BetterLogsTests
         Assert.True(Pivot.HasFuse && !Pivot.IsBlown && !newFuse);
 
         holder.SetParent(ItemPivot);
-        ModLoader.Frames(1);
+        holder.position = Pivot.transform.position;
+        ModLoader.Frames(2);
         Assert.True(Prompt("GUIassemble"));
         Play.Click(0);
         Assert.True(Pivot.isInserted);
@@ -205,6 +216,22 @@ public class BetterLogsTests
         Assert.True(Switch.GetComponent<BetterLogs.SwitchBehaviorTU>().On);
         Assert.Equal(5, Pivot.tightness);
         Assert.False(Pivot.HasFuse);
+
+        var holder = Holder;
+        TakeOut(holder);
+        var floor = Pivot.transform.position + new Vector3(0.5f, -1.2f, 0);
+        holder.position = floor;
+        ModLoader.Save();
+        ModLoader.Start(new Mod[] { new BetterLogs.BetterLogs() }, Application.persistentDataPath);
+        ModLoader.Continue();
+        ModLoader.Frames(1);
+
+        holder = GameObject.Find("FuseHolder").transform;
+        Assert.Equal(floor, holder.position);
+        Assert.Null(holder.parent);
+        Assert.Equal("PART", holder.tag);
+        FitFuseAndSeat(holder, Object.FindObjectsOfType<GameObject>().First(g => g.name == "fuse(itemx)"));
+        Assert.True(LightsBurn);
     }
 
     [Fact]

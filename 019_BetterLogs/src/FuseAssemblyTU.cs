@@ -41,6 +41,12 @@ namespace BetterLogs
 			// The hand's PickUp FSM keeps the object the player aims at.
 			GameObject hand = GameObject.Find("PLAYER/Pivot/AnimPivot/Camera/FPSCamera/1Hand_Assemble/Hand");
 			raycastObject = PlayMakerFSM.FindFsmOnGameObject(hand, "PickUp").FsmVariables.FindFsmGameObject("RaycastHitObject");
+			// A holder loaded out of the pivot lies where it was left, an item to pick up as when taken out.
+			if (!isInserted)
+			{
+				fuseHolder.transform.SetParent(null);
+				LoadAssets.MakeGameObjectPickable(fuseHolder);
+			}
 		}
 
 		// Over the seated holder within reach: the mouse wheel screws it in or out, a notch a step;
