@@ -44,8 +44,7 @@ namespace BetterLogs
 			// A holder loaded out of the pivot lies where it was left, an item to pick up as when taken out.
 			if (!isInserted)
 			{
-				fuseHolder.transform.SetParent(null);
-				LoadAssets.MakeGameObjectPickable(fuseHolder);
+				TakeOut();
 			}
 		}
 
@@ -65,9 +64,7 @@ namespace BetterLogs
 			}
 			if (tightness == 0 && Input.GetMouseButtonDown(1))
 			{
-				isInserted = false;
-				fuseHolder.transform.SetParent(null);
-				LoadAssets.MakeGameObjectPickable(fuseHolder);
+				TakeOut();
 			}
 			GUIdisassemble.Value = isInserted && tightness == 0;
 		}
@@ -144,6 +141,14 @@ namespace BetterLogs
 			fuseHolder.transform.SetParent(this.transform, false);
 			fuseHolder.transform.localPosition = Vector3.zero;
 			isInserted = true;
+		}
+
+		// The holder out of the pivot, left where it is, an item to pick up and carry.
+		private void TakeOut()
+		{
+			isInserted = false;
+			fuseHolder.transform.SetParent(null);
+			LoadAssets.MakeGameObjectPickable(fuseHolder);
 		}
 
 		public void HandleTightness()
