@@ -24,7 +24,12 @@ public class VenttiBetSimplificationTests
         Assert.Equal(300f, bet.FindFsmFloat("BetMax").Value);
         Assert.Equal(250f, bet.FindFsmFloat("BigBetLimit").Value);
 
-        for (int i = 0; i < 7; i++) Play.Click(1);
+        Input.PressMouse(1);
+        ModLoader.Frames(3);
+        Input.ReleaseMouse(1);
+        Assert.Equal(250f, bet.FindFsmFloat("BetMax").Value);
+
+        for (int i = 0; i < 6; i++) Play.Click(1);
         Assert.Equal(50f, bet.FindFsmFloat("BetMax").Value);
         Assert.Equal("SET BET LIMIT (50 MK)", globals.FindFsmString("GUIinteraction").Value);
 

@@ -41,7 +41,7 @@ namespace Ventti_bet_simplification
         {
             GUIuse.Value = true;
             GUIinteraction.Value = "SET BET LIMIT (" + limit.ToString() + " MK)";
-            if (Input.GetMouseButton(0))
+            if (Input.GetMouseButtonDown(0))
             {
                 if (limit + 50 <= PlayerMoney.Value)
                 {
@@ -50,7 +50,7 @@ namespace Ventti_bet_simplification
                     this.BigBetLimit.Value = this.BetMax.Value - 50;
                 }
             }
-            else if (Input.GetMouseButton(1) && limit > 50)
+            else if (Input.GetMouseButtonDown(1) && limit > 50)
             {
                 limit = limit - 50;
                 this.BetMax.Value = limit;
