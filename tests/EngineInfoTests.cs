@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Threading;
 using MSCLoader;
 using UnityEngine;
 using Xunit;
@@ -23,12 +22,6 @@ public class EngineInfoTests
     {
         Input.MoveMouse(1920 / 2 - 300 + x, 1080 - (1080 / 2 - 300 + y));
         Play.Click(0);
-    }
-
-    // The values are read on a background thread once a second: a person waits.
-    static void WaitFor(string label)
-    {
-        for (int i = 0; i < 300 && !Screen.Contains(label); i++) { ModLoader.Frames(10); Thread.Sleep(5); }
     }
 
     [Fact]
@@ -58,7 +51,6 @@ public class EngineInfoTests
     {
         Play.NewGame(new EngineInfo.EngineInfo());
         CtrlF();
-        WaitFor("cylinder head(Clone)");
 
         Assert.Equal(new[] { "Alternator", "40.00 %", "AlternatorBelt", "70.00 %", "Clutch", "55.00 %", "Crankshaft", "60.00 %", "cylinder head(Clone)", "75.00 %", "Fanbelt", "95.00 %" }, Screen.Skip(4).Take(12));
         Assert.Equal("98.00 %", Screen[System.Array.IndexOf(Screen, "Wheel RR") + 1]);
@@ -73,10 +65,11 @@ public class EngineInfoTests
         Play.NewGame(new EngineInfo.EngineInfo());
         CtrlF();
         ClickWindow(100, 15);
-        WaitFor("3.250 L");
 
         string Value(string name) => Screen[System.Array.IndexOf(Screen, name) + 1];
         Assert.Equal("3.250 L", Value("Oil"));
+        Assert.Equal("4.200 L", Value("Radiator Water"));
+        Assert.Equal("6.800 L", Value("Racing Radiator Water"));
         Assert.Equal("12.600 V", Value("Battery"));
         Assert.Equal("40.00 %", Value("Oil Filter Dirtiness"));
         Assert.Equal("13.000", Value("Distributor Spark Angle"));

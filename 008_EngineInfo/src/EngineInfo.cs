@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using HutongGames.PlayMaker;
 using MSCLoader;
 using UnityEngine;
@@ -45,7 +44,7 @@ namespace EngineInfo
         List<FsmVariableDetails> damagedElementsSorted = new List<FsmVariableDetails>();
         private float _updatePeriod = 1;
 
-        private Thread _motorStatusUpdate;
+        private bool _motorStatusRead;
 
         private GUIStyle _textStyle;
         private GUIStyle _valueStyle;
@@ -124,20 +123,16 @@ namespace EngineInfo
 
             if (_guiShow && Application.loadedLevel == 3)
             {
-                if (_motorStatusUpdate == null)
+                if (!_motorStatusRead)
                 {
-                    _motorStatusUpdate = new Thread(GetCarStatus);
-                    _motorStatusUpdate.Start();
+                    _motorStatusRead = true;
+                    GetCarStatus();
                 }
 
                 _timer += Time.deltaTime;
                 if (_timer > _updatePeriod)
                 {
-                    if (_motorStatusUpdate.IsAlive == false)
-                    {
-                        _motorStatusUpdate = new Thread(GetCarStatus);
-                        _motorStatusUpdate.Start();
-                    }
+                    GetCarStatus();
 
                     _timer = 0;
                 }
@@ -175,9 +170,9 @@ namespace EngineInfo
                 {
                     val = fsm.NamedVariable.ToString();
                 }
-
-                GUI.Label(new Rect(left + widthName, offset, widthVal, 25), val, _valueStyle);
             }
+
+            GUI.Label(new Rect(left + widthName, offset, widthVal, 25), val, _valueStyle);
         }
 
 
@@ -354,7 +349,7 @@ namespace EngineInfo
                     }
                     foreach (FsmVariableDetails fluidElement in _fluidElements)
                     {
-                        if (GetGameObjectPath(fsm.gameObject.transform).EndsWith(fluidElement.GameObject) && fluidElement.NamedVariable == null)
+                        if (("/" + GetGameObjectPath(fsm.gameObject.transform)).EndsWith("/" + fluidElement.GameObject) && fluidElement.NamedVariable == null)
                             fluidElement.NamedVariable = fsm.FsmVariables.FindFsmFloat(fluidElement.VariableName);
                     }
 

@@ -24,6 +24,7 @@ internal static partial class GameWorld
     static void Game008CarData()
     {
         const string car = "SATSUMA(557kg, 248)/";
+        Fsm(Obj(car + "Racing Radiator"), "Data", Vars(F("Water", 6.8f)));
         Fsm(Obj(car + "Radiator"), "Data", Vars(F("Water", 4.2f)));
         Fsm(Obj("Database/DatabaseMechanics/FuelTank"), "Data", Vars(F("FuelLevel", 21.5f)));
         Fsm(Obj("Database/DatabaseMotor/Oilpan"), "Data", Vars(F("Oil", 3.25f), F("OilContamination", 12)));
