@@ -64,19 +64,21 @@ public class RallyTimesTests
 
         countdown.GetComponent<TextMesh>().text = "FINISH!";
         ModLoader.Frames(1);
-        Assert.Equal("00:12:345", Row("PersonalBestTimeText"));
+        Assert.Equal("00:12:34 +5 Sec", Row("PersonalBestTimeText"));
+        Assert.Equal("00:12:34 +5 Sec", Shadow("PersonalBestTimeText"));
+        Assert.Equal("00:12:34", Row("TotalRallyTimeText"));
         Assert.Equal("", countdown.GetComponent<TextMesh>().text);
         Assert.False(countdown.activeSelf);
 
         ModLoader.Save();
         ModLoader.MainMenu();
         ModLoader.Continue();
-        Assert.Equal("00:12:345", Row("PersonalBestTimeText"));
+        Assert.Equal("00:12:34 +5 Sec", Row("PersonalBestTimeText"));
 
         ModLoader.Save();
         ModLoader.MainMenu();
         ModLoader.Continue();
-        Assert.Equal("00:12:345", Row("PersonalBestTimeText"));
+        Assert.Equal("00:12:34 +5 Sec", Row("PersonalBestTimeText"));
     }
 
     [Fact]

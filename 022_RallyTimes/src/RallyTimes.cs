@@ -514,7 +514,7 @@ namespace RallyTimes
                 {
                     // Any day text other than "SUNDAY" selects Saturday's penalty.
                     FsmFloat dayPenalty = currentDay == "SUNDAY" ? SundayPenalty : SaturdayPenalty;
-                    writePB.pbTime = TotalRallyTimeTM.text += dayPenalty.Value.ToString();
+                    writePB.pbTime = TotalRallyTimeTM.text + " +" + dayPenalty.Value.ToString() + PenaltyStringExt;
                     // Main and shadow of the LAST row get the same string so they match.
                     PBTextTM.text = writePB.pbTime;
                     PBTextTM.color = greenColor;
