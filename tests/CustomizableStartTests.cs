@@ -86,6 +86,11 @@ public class CustomizableStartTests
         Assert.Equal(new Vector3(-163.59f, -3.117949f, 1022.32f), Item("potato chips(itemx)", "potatochips1").transform.position);
         Assert.Equal(2, Vars("CABIN/Cabin/Ventti/Table/GameManager").GetFsmInt("BetStage").Value);
         Assert.Equal(1, Globals.GetFsmInt("PlayerKeyRuscko").Value);
+
+        Assert.True(Globals.FindFsmBool("PlayerInMenu").Value);
+        ModUI.Answer(false);
+        Assert.False(Globals.FindFsmBool("PlayerInMenu").Value);
+        Assert.Equal("GAME", Application.loadedLevelName);
     }
 
     [Fact]

@@ -238,15 +238,16 @@ namespace CustomizableStart
                     ventti.PlaceCottageVentti();
                 }
             }
-            // PlayerInMenu is set before the dialog opens, and this code does not set it back,
-            // whichever answer the player gives.
+            // PlayerInMenu is set before the dialog opens; a no answer sets it back, a yes leaves
+            // for the main menu.
             if (newGame == true)
             {
                 // to avoid bugs take the user back to main menu and save the game 1 time
                 PlayMakerGlobals.Instance.Variables.FindFsmBool("PlayerInMenu").Value = true;
-                // ModUI.ShowYesNoMessage takes the text, the title and the action to run on yes;
-                // nothing is passed for a no answer.
-                ModUI.ShowYesNoMessage("In order to avoid Bugs, you need to save once before continue playing", "Save now?", ifYes);
+                // ModUI.ShowYesNoMessage takes the text, the title and the actions to run on yes
+                // and on no.
+                ModUI.ShowYesNoMessage("In order to avoid Bugs, you need to save once before continue playing", "Save now?", ifYes,
+                    () => PlayMakerGlobals.Instance.Variables.FindFsmBool("PlayerInMenu").Value = false);
             }
 
 

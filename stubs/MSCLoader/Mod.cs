@@ -98,21 +98,22 @@ namespace MSCLoader
     {
         /// <summary>The text of the yes/no message on screen, or null.</summary>
         public static string OpenMessage { get; internal set; }
-        static Action onYes;
+        static Action onYes, onNo;
 
-        public static void ShowYesNoMessage(string text, string title, Action ifYes)
+        public static void ShowYesNoMessage(string text, string title, Action ifYes, Action ifNo = null)
         {
             OpenMessage = title + ": " + text;
             onYes = ifYes;
+            onNo = ifNo;
         }
 
         /// <summary>A person answers the open message.</summary>
         public static void Answer(bool yes)
         {
-            var action = onYes;
+            var action = yes ? onYes : onNo;
             OpenMessage = null;
-            onYes = null;
-            if (yes) ModLoader.Guard(null, "yes/no message", action);
+            onYes = onNo = null;
+            if (action != null) ModLoader.Guard(null, "yes/no message", action);
         }
     }
 
