@@ -58,6 +58,7 @@ namespace WiperFix
 
         void OnEnable()
 		{
+			if (ws == null) return;
 			ws.enabled = false;
 			ws.textureSize = wsResolution;
 			ws.wiper1MaxAngle = passWiperAngle;

@@ -241,7 +241,7 @@ namespace BoltBuddy
             foreach (var kv in _overlays)
             {
                 var entry = kv.Value;
-                if (kv.Key == null || entry.Go == null) { _toRemove.Add(kv.Key); continue; }
+                if (kv.Key == null || entry.Go == null) { UnityEngine.Object.Destroy(entry.Mat); _toRemove.Add(kv.Key); continue; }
                 if (!entry.UsedThisFrame && entry.Go.activeSelf)
                     entry.Go.SetActive(false);
             }
@@ -321,7 +321,10 @@ namespace BoltBuddy
         void DestroyAllOverlays()
         {
             foreach (var kv in _overlays)
+            {
                 if (kv.Value.Go != null) UnityEngine.Object.Destroy(kv.Value.Go);
+                UnityEngine.Object.Destroy(kv.Value.Mat);
+            }
             _overlays.Clear();
         }
 
@@ -477,7 +480,7 @@ namespace BoltBuddy
             foreach (var kv in dict)
             {
                 var e = kv.Value;
-                if (kv.Key == null || e.Go == null) { _labelsToRemove.Add(kv.Key); continue; }
+                if (kv.Key == null || e.Go == null) { if (e.Go != null) UnityEngine.Object.Destroy(e.Go); UnityEngine.Object.Destroy(e.Mat); _labelsToRemove.Add(kv.Key); continue; }
                 if (!e.UsedThisFrame && e.Go.activeSelf) e.Go.SetActive(false);
             }
             for (int i = 0; i < _labelsToRemove.Count; i++) dict.Remove(_labelsToRemove[i]);

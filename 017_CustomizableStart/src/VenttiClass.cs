@@ -323,6 +323,7 @@ namespace CustomizableStart
             GameObject lantern = GameObject.Find("lantern(itemx)");
             lantern.GetComponent<Rigidbody>().isKinematic = true;
             lantern.transform.position = lant;
+            lantern.transform.rotation = lantr;
 
             Vector3 trap = new Vector3(-164.12f, -3.111049f, 1008.55f);
             Quaternion trapr = Quaternion.Euler(0f, 349.1772f, 80f);

@@ -104,8 +104,8 @@ namespace BetterLogs
 
 		void FindLogs()
 		{
-			// Clean up destroyed GameObjects in the list.
-			Firewood.RemoveAll(o => o == null);
+			// Start from the logs lying near the stump now.
+			Firewood.Clear();
 
 			// Ensure LoggingObject is found
 			if (LoggingObject == null)

@@ -102,7 +102,7 @@ namespace BetterLogs
 
 		private bool GetFuse()
 		{
-			if (fuseAssembly.isInserted && fuseAssembly.tightness == 8 && !fuseAssembly.IsBlown && fuseAssembly.HasFuse)
+			if (fuseAssembly != null && fuseAssembly.isInserted && fuseAssembly.tightness == 8 && !fuseAssembly.IsBlown && fuseAssembly.HasFuse)
 			{
 				return true;
 			}
