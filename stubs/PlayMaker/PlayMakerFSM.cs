@@ -6,10 +6,8 @@ using UnityEngine;
 
 public class PlayMakerFSM : MonoBehaviour
 {
-    static readonly List<PlayMakerFSM> all = new List<PlayMakerFSM>();
-
-    /// <summary>Every enabled FSM of an active object: a copy, safe to walk from another thread.</summary>
-    public static List<PlayMakerFSM> FsmList { get { lock (all) return new List<PlayMakerFSM>(all); } }
+    /// <summary>Every enabled FSM of an active object.</summary>
+    public static List<PlayMakerFSM> FsmList { get; } = new List<PlayMakerFSM>();
 
     public Fsm Fsm = new Fsm();
     public string FsmName { get => Fsm.Name; set => Fsm.Name = value; }
@@ -20,15 +18,14 @@ public class PlayMakerFSM : MonoBehaviour
 
     public static void BroadcastEvent(string eventName)
     {
-        foreach (var fsm in FsmList) fsm.SendEvent(eventName);
+        foreach (var fsm in FsmList.ToArray()) fsm.SendEvent(eventName);
     }
 
     public static PlayMakerFSM FindFsmOnGameObject(GameObject go, string fsmName) =>
         go.GetComponents<PlayMakerFSM>().FirstOrDefault(f => f.FsmName == fsmName);
 
-    internal static void Register(PlayMakerFSM fsm) { lock (all) if (!all.Contains(fsm)) all.Add(fsm); }
-    internal static void Unregister(PlayMakerFSM fsm) { lock (all) all.Remove(fsm); }
-    internal static void Clear() { lock (all) all.Clear(); }
+    internal static void Register(PlayMakerFSM fsm) { if (!FsmList.Contains(fsm)) FsmList.Add(fsm); }
+    internal static void Unregister(PlayMakerFSM fsm) => FsmList.Remove(fsm);
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void Start() { }
