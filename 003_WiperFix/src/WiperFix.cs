@@ -12,24 +12,24 @@ namespace WiperFix
 		public override string Name => "WiperFix"; //You mod name
 		public override string Author => "modmaker"; //Your Username
 		public override string Version => "2.2"; //Version
-	public static WiperFixer Shartsuma;
-	public static WiperFixer Hayofarter;
+	public static WiperFixer Satsuma;
+	public static WiperFixer Hayosiko;
 	public static WiperFixer Ferndale;
 
 		//Called on game start
 		public override void OnLoad()
         {
-			Shartsuma = GameObject.Find("Database/DatabaseMechanics/DashboardMeters").GetComponent<PlayMakerFSM>().FsmVariables.FindFsmGameObject("ThisPart").Value.transform.Find("Knobs/ButtonsDash/ButtonWipers").gameObject.AddComponent<WiperFixer>();
-			Shartsuma.ButtonWipers = Shartsuma.GetComponents<PlayMakerFSM>()[1];
-			Shartsuma.ws = GameObject.Find("SATSUMA(557kg, 248)/RainScript").GetComponent<windshield>();
+			Satsuma = GameObject.Find("Database/DatabaseMechanics/DashboardMeters").GetComponent<PlayMakerFSM>().FsmVariables.FindFsmGameObject("ThisPart").Value.transform.Find("Knobs/ButtonsDash/ButtonWipers").gameObject.AddComponent<WiperFixer>();
+			Satsuma.ButtonWipers = Satsuma.GetComponents<PlayMakerFSM>()[1];
+			Satsuma.ws = GameObject.Find("SATSUMA(557kg, 248)/RainScript").GetComponent<windshield>();
 
-		Hayofarter = GameObject.Find("HAYOSIKO(1500kg, 250)").transform.Find("LOD/Dashboard/Knobs/ButtonWipers").gameObject.AddComponent<WiperFixer>();
-			Hayofarter.ButtonWipers = Hayofarter.GetComponents<PlayMakerFSM>()[1];
-			Hayofarter.ws = Hayofarter.transform.root.Find("LOD/RainScript").GetComponent<windshield>();
-			Hayofarter.passWiperAngle = 68;
+		Hayosiko = GameObject.Find("HAYOSIKO(1500kg, 250)").transform.Find("LOD/Dashboard/Knobs/ButtonWipers").gameObject.AddComponent<WiperFixer>();
+			Hayosiko.ButtonWipers = Hayosiko.GetComponents<PlayMakerFSM>()[1];
+			Hayosiko.ws = Hayosiko.transform.root.Find("LOD/RainScript").GetComponent<windshield>();
+			Hayosiko.passWiperAngle = 68;
 
-			Hayofarter.move3String = "Move";
-			Hayofarter.move2String = "Move 2";
+			Hayosiko.move3String = "Move";
+			Hayosiko.move2String = "Move 2";
 
 	Ferndale = GameObject.Find("FERNDALE(1630kg)").transform.Find("LOD/Dashboard/Knobs/ButtonWipers").gameObject.AddComponent<WiperFixer>();
 			Ferndale.ButtonWipers = Ferndale.GetComponents<PlayMakerFSM>()[1];
