@@ -75,12 +75,12 @@ namespace Ventti_bet_simplification
         {
             try
             {
-                GameObject POSTA = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                POSTA.AddComponent<betting>();
-                POSTA.name = "detector";
-                POSTA.GetComponent<MeshRenderer>().enabled = false;
-                POSTA.transform.position = new Vector3(-166.7739f, -2.94564f, 1019.451f);
-                POSTA.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+                GameObject detector = GameObject.CreatePrimitive(PrimitiveType.Cube);
+                detector.AddComponent<betting>();
+                detector.name = "detector";
+                detector.GetComponent<MeshRenderer>().enabled = false;
+                detector.transform.position = new Vector3(-166.7739f, -2.94564f, 1019.451f);
+                detector.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
             }
             catch
             {

@@ -25,12 +25,12 @@ namespace MenuBackground
 		private void Mod_OnMenuLoad()
         {
 			// Creating a new plane for the background
-            GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Plane);
-			cube.name = "backgrnd";
+            GameObject plane = GameObject.CreatePrimitive(PrimitiveType.Plane);
+			plane.name = "backgrnd";
 			
 			// Set the material and shader
-            cube.GetComponent<MeshRenderer>().material.mainTexture = LoadAssets.LoadTexture(this, "backgrnd.png");
-            cube.GetComponent<MeshRenderer>().material.shader = Shader.Find("UI/Default");
+            plane.GetComponent<MeshRenderer>().material.mainTexture = LoadAssets.LoadTexture(this, "backgrnd.png");
+            plane.GetComponent<MeshRenderer>().material.shader = Shader.Find("UI/Default");
 
 			// Hide the old Scenery
             GameObject scene = GameObject.Find("Scene");
@@ -40,9 +40,9 @@ namespace MenuBackground
             }
 
 			// Move and stretch the plane to fit the screen
-            cube.transform.localScale = new Vector3(-0.75f, 1f, 0.41f);
-            cube.transform.localPosition = new Vector3(0f, -0.45f, -5f);
-            cube.transform.localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
+            plane.transform.localScale = new Vector3(-0.75f, 1f, 0.41f);
+            plane.transform.localPosition = new Vector3(0f, -0.45f, -5f);
+            plane.transform.localRotation = Quaternion.Euler(new Vector3(90, 0, 0));
         }
     }
 }
