@@ -21,7 +21,7 @@ namespace Right_Mirror
                     if (parent.transform != null)
                     {
                         cameraObject.transform.SetParent(parent.transform, false);
-                        Right_Mirror.mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = (Texture) camera.targetTexture;
+                        Right_Mirror.mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = camera.targetTexture;
                     }
                 }
             }

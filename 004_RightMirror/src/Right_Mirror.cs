@@ -47,7 +47,7 @@ namespace Right_Mirror
             cameraPivot.transform.localEulerAngles = new Vector3(86f, 33f, 0f);
             mirrorCamera = GameObject.Find("Systems/Mirrors").transform.Find("Disable/RightSideMirrorCam").gameObject;
 
-            mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = (Texture) mirrorCamera.GetComponent<Camera>().targetTexture;
+            mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTexture = mirrorCamera.GetComponent<Camera>().targetTexture;
 
             mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTextureScale = new Vector2(-1f,1f);
             mirrorClone.GetComponent<MeshRenderer>().materials[1].mainTextureOffset = new Vector2(1f, 0f);

@@ -14,7 +14,7 @@ namespace BetterHayosikoSuspension
 
         public override void OnLoad()
         {
-            GameObject HayosikoBody = GameObject.Find("HAYOSIKO(1500kg, 250)").gameObject;
+            GameObject HayosikoBody = GameObject.Find("HAYOSIKO(1500kg, 250)");
             HayosikoBody.GetComponent<Rigidbody>().angularDrag = 5;
             HayosikoBody.GetComponent<Axles>().frontAxle.bumpRate = 4800;
             HayosikoBody.GetComponent<Axles>().frontAxle.reboundRate = 8000;

@@ -214,7 +214,7 @@ namespace BoltBuddy
             // didn't get one this frame.
             foreach (var kv in _overlays) kv.Value.UsedThisFrame = false;
 
-            Color mainColor = (Color)BoltBuddyMod.SettingColor.GetValue();
+            Color mainColor = BoltBuddyMod.SettingColor.GetValue();
             float pulse = BoltBuddyMod.SettingPulse.GetValue()
                 ? Mathf.SmoothStep(0.35f, 1f, Mathf.Sin(Time.time * 6f) * 0.5f + 0.5f)
                 : 1f;
@@ -347,7 +347,7 @@ namespace BoltBuddy
         {
             bool showLabels = BoltBuddyMod.SettingLabels.GetValue();
             float maxDist = BoltBuddyMod.SettingLabelDistance.GetValue();
-            Color mainColor = (Color)BoltBuddyMod.SettingColor.GetValue();
+            Color mainColor = BoltBuddyMod.SettingColor.GetValue();
             var cam = Camera.main;
             Vector3 camPos = cam != null ? cam.transform.position : Vector3.zero;
 
@@ -412,7 +412,7 @@ namespace BoltBuddy
                 _partStyle.alignment = TextAnchor.MiddleCenter;
             }
             float maxDist = BoltBuddyMod.SettingLabelDistance.GetValue() + 2f;
-            Color mainColor = (Color)BoltBuddyMod.SettingColor.GetValue();
+            Color mainColor = BoltBuddyMod.SettingColor.GetValue();
 
             for (int ji = 0; ji < jobs.Count; ji++)
             {

@@ -35,7 +35,7 @@ namespace AttachSpareTire
                 triggerSpareTireCollider.isTrigger = true;
                 triggerSpareTireCollider.radius = 0.01f;
 
-                harmony.Patch(typeof(PlayMakerFSM).GetMethod("Start", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), new HarmonyMethod(base.GetType(), "fsmStart"));
+                harmony.Patch(typeof(PlayMakerFSM).GetMethod("Start", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance), new HarmonyMethod(GetType(), "fsmStart"));
                 for (int i = 0; i < PlayMakerFSM.FsmList.Count; i++) tryInitWheel(PlayMakerFSM.FsmList[i]);
             });
         }

@@ -15,7 +15,7 @@ namespace CustomizableStart
 
         public void CloneSleep()
         {
-            GameObject newObjVentti = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("YARD/Building/BEDROOM1/LOD_bedroom1/Sleep").gameObject);
+            GameObject newObjVentti = UnityEngine.Object.Instantiate(GameObject.Find("YARD/Building/BEDROOM1/LOD_bedroom1/Sleep"));
             newObjVentti.SetActive(true);
             newObjVentti.name = "SleepVentti";
             newObjVentti.transform.position = new Vector3(-166.55f, -3.537902f, 1022f);
@@ -28,7 +28,7 @@ namespace CustomizableStart
             Vector3 triggerPos = new Vector3(-167.9f, -3.845927f, 1021.8f);
             Vector3 triggerScale = new Vector3(1.5f, 1.5f, 1.5f);
 
-            GameObject newObjVenttic = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("/YARD/Building/Garage/BatteryCharger").gameObject);
+            GameObject newObjVenttic = UnityEngine.Object.Instantiate(GameObject.Find("/YARD/Building/Garage/BatteryCharger"));
             newObjVenttic.SetActive(true);
             newObjVenttic.name = "VenttiCharger";
             newObjVenttic.transform.position = chargerpos;

@@ -71,7 +71,7 @@ namespace BetterLogs
 				nearStump = false;
 				if (UIobj.activeInHierarchy)
 				{
-					UIobj.gameObject.SetActive(false);
+					UIobj.SetActive(false);
 				}
 			}
 		}
@@ -136,7 +136,7 @@ namespace BetterLogs
 			// Show the UI if it's not already active
 			if (!UIobj.activeInHierarchy)
 			{
-				UIobj.gameObject.SetActive(true);
+				UIobj.SetActive(true);
 			}
 
 			// Perform UI update here
