@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace BetterHayosikoSuspension
 {
-    public partial class BetterHayosikoSuspension : Mod
+    public class BetterHayosikoSuspension : Mod
     {
         public override string ID => "BetterHayosikoSuspension";
         public override string Name => "Better Suspension for the Hayosiko";

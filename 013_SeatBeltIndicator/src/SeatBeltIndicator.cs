@@ -3,7 +3,7 @@ using MSCLoader;
 
 namespace SeatBeltIndicator
 {
-    public partial class SeatBeltIndicator : Mod
+    public class SeatBeltIndicator : Mod
     {
         public override string ID { get { return "SeatBeltIndicator"; } }
         public override string Name { get { return "SeatBeltIndicator"; } }

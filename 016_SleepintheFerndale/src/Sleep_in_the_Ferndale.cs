@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Sleep_in_the_Ferndale
 {
-    public partial class Sleep_in_the_Ferndale : Mod
+    public class Sleep_in_the_Ferndale : Mod
     {
         public override string ID => "Sleep_in_the_Ferndale";
         public override string Name => "Sleep in the Ferndale";

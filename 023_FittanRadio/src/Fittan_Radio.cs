@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Fittan_Radio
 {
-	public partial class Fittan_Radio : Mod
+	public class Fittan_Radio : Mod
 	{
 		public override string ID => "Fittan_Radio";
 		public override string Name => "Fittan Radio";
