@@ -267,7 +267,6 @@ namespace CustomizableStart
                 var p11 = new Vector3(-12.012f, 1.144f, 8.32f);
                 var p12 = new Vector3(-12.012f, 1.168f, 8.32f);
                 Quaternion id = Quaternion.Euler(90, 270, 0);
-                float valcondition;
                 // The reflective call amounts to FindObjectsOfType<GameObject>(), which returns
                 // active objects only, so inactive items are never matched; each block repeats
                 // this full scene scan.
@@ -284,7 +283,7 @@ namespace CustomizableStart
                         var ts = go.GetComponentInChildren<PlayMakerFSM>();
                         // Condition is set to 100 for every matched item, before its ID is
                         // checked.
-                        ts.FsmVariables.GetFsmFloat("Condition").Value = valcondition = 100;
+                        ts.FsmVariables.GetFsmFloat("Condition").Value = 100;
                         var cid = ts.FsmVariables.GetFsmString("ID").Value;
                         if (cid == "sausagesx1") { go.transform.position = p10; go.transform.rotation = id; }; if (cid == "sausagesx2") { go.transform.position = p11; go.transform.rotation = id; }; if (cid == "sausagesx3") { go.transform.position = p12; go.transform.rotation = id; };
                     }
@@ -298,7 +297,6 @@ namespace CustomizableStart
                 var p14 = new Vector3(-12.37f, 1.163f, 8.35f);
                 var p15 = new Vector3(-12.37f, 1.163f, 8.31f);
                 Quaternion id = Quaternion.Euler(0, 180, 0);
-                float valcondition;
                 foreach (var go in typeof(UnityEngine.Object)
                       .GetMethod("FindObjectsOfType")
                       .MakeGenericMethod(typeof(GameObject))
@@ -308,7 +306,7 @@ namespace CustomizableStart
                     {
                         go.GetComponent<Rigidbody>().isKinematic = true;
                         var ts = go.GetComponentInChildren<PlayMakerFSM>();
-                        ts.FsmVariables.GetFsmFloat("Condition").Value = valcondition = 100;
+                        ts.FsmVariables.GetFsmFloat("Condition").Value = 100;
                         var cid = ts.FsmVariables.GetFsmString("ID").Value;
                         if (cid == "macaronboxx1") { go.transform.position = p13; go.transform.rotation = id; }; if (cid == "macaronboxx2") { go.transform.position = p14; go.transform.rotation = id; }; if (cid == "macaronboxx3") { go.transform.position = p15; go.transform.rotation = id; };
                     }
@@ -322,7 +320,6 @@ namespace CustomizableStart
                 var p17 = new Vector3(-12.24f, 1.144f, 8.32f);
                 var p18 = new Vector3(-12.2f, 1.22f, 8.32f);
                 Quaternion id = Quaternion.Euler(0, 180, 0);
-                float valcondition;
                 foreach (var go in typeof(UnityEngine.Object)
                       .GetMethod("FindObjectsOfType")
                       .MakeGenericMethod(typeof(GameObject))
@@ -332,7 +329,7 @@ namespace CustomizableStart
                     {
                         go.GetComponent<Rigidbody>().isKinematic = true;
                         var ts = go.GetComponentInChildren<PlayMakerFSM>();
-                        ts.FsmVariables.GetFsmFloat("Condition").Value = valcondition = 100;
+                        ts.FsmVariables.GetFsmFloat("Condition").Value = 100;
                         var cid = ts.FsmVariables.GetFsmString("ID").Value;
                         if (cid == "milkx1") { go.transform.position = p16; go.transform.rotation = id; }; if (cid == "milkx2") { go.transform.position = p17; go.transform.rotation = id; }; if (cid == "milkx3") { go.transform.position = p18; go.transform.rotation = id; };
                     }
@@ -759,18 +756,18 @@ namespace CustomizableStart
         {
             // GetComponents returns the FSMs in their component order on Spawner/CreateItems, and
             // the indices below refer to that order.
-            PlayMakerFSM[] MyVariable = GameObject.Find("Spawner/CreateItems").GetComponents<PlayMakerFSM>();
+            PlayMakerFSM[] spawners = GameObject.Find("Spawner/CreateItems").GetComponents<PlayMakerFSM>();
             if (allCarItems.GetValue())
             {
                 int[] indicesInOrder = { 10, 11, 11, 11, 12, 16, 18, 19, 23, 24, 24 };
 
-                foreach (int carpartint in indicesInOrder)
+                foreach (int index in indicesInOrder)
                 {
                     // Indices outside the array are skipped rather than throwing, so a shorter FSM
                     // array sends fewer events.
-                    if (carpartint >= 0 && carpartint < MyVariable.Length)
+                    if (index >= 0 && index < spawners.Length)
                     {
-                        MyVariable[carpartint].SendEvent("SPAWNITEM");
+                        spawners[index].SendEvent("SPAWNITEM");
                     }
                 }
             }
@@ -779,11 +776,11 @@ namespace CustomizableStart
                 // Sends 22 events: indices 5 and 7 six times each, 9 three times, 28 twice, and 6,
                 // 17, 21, 22 and 26 once each.
                 int[] indicesInOrder = { 5, 5, 5, 5, 5, 5, 6, 7, 7, 7, 7, 7, 7, 9, 9, 9, 17, 21, 22, 26, 28, 28 };
-                foreach (int carpartint in indicesInOrder)
+                foreach (int index in indicesInOrder)
                 {
-                    if (carpartint >= 0 && carpartint < MyVariable.Length)
+                    if (index >= 0 && index < spawners.Length)
                     {
-                        MyVariable[carpartint].SendEvent("SPAWNITEM");
+                        spawners[index].SendEvent("SPAWNITEM");
                     }
                 }
             }
@@ -794,22 +791,22 @@ namespace CustomizableStart
                     // House food sends 16 events: indices 1, 2 and 8 three times each and index 4
                     // seven times. The Ventti list below sends only the seven to index 4.
                     int[] indicesInOrder = { 1, 1, 1, 2, 2, 2, 4, 4, 4, 4, 4, 4, 4, 8, 8, 8 };
-                    foreach (int carpartint in indicesInOrder)
+                    foreach (int index in indicesInOrder)
                     {
-                        if (carpartint >= 0 && carpartint < MyVariable.Length)
+                        if (index >= 0 && index < spawners.Length)
                         {
-                            MyVariable[carpartint].SendEvent("SPAWNITEM");
+                            spawners[index].SendEvent("SPAWNITEM");
                         }
                     }
                 }
                 if (scenario.GetSelectedItemIndex() == 1)
                 {
                     int[] indicesInOrder = { 4, 4, 4, 4, 4, 4, 4 };
-                    foreach (int carpartint in indicesInOrder)
+                    foreach (int index in indicesInOrder)
                     {
-                        if (carpartint >= 0 && carpartint < MyVariable.Length)
+                        if (index >= 0 && index < spawners.Length)
                         {
-                            MyVariable[carpartint].SendEvent("SPAWNITEM");
+                            spawners[index].SendEvent("SPAWNITEM");
                         }
                     }
                 }
@@ -819,7 +816,7 @@ namespace CustomizableStart
             {
                 // Runs only when food is off. The single packet it spawns is the one Mod_PostLoad
                 // later moves to the trash spot.
-                MyVariable[4].SendEvent("SPAWNITEM"); //spawn potatoe chips in a trashcan
+                spawners[4].SendEvent("SPAWNITEM"); //spawn potatoe chips in a trashcan
             }
 
         }
