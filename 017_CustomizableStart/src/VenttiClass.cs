@@ -159,48 +159,48 @@ namespace CustomizableStart
                 }
             }
 
-            Vector3 xugar1 = new Vector3(-163.3f, -2.086507f, 1022.36f);
-            Vector3 xugar2 = new Vector3(-163.3f, -2.086507f, 1022.27f);
-            Vector3 xugar3 = new Vector3(-163.3f, -2.086507f, 1022.18f);
-            Vector3 xugar4 = new Vector3(-163.42f, -2.086507f, 1022.36f);
-            Vector3 xugar5 = new Vector3(-163.42f, -2.086507f, 1022.27f);
-            Vector3 xugar6 = new Vector3(-163.42f, -2.086507f, 1022.18f);
-            Quaternion xugarrot = Quaternion.Euler(270f, 0f, 0f);
+            Vector3 sugar1 = new Vector3(-163.3f, -2.086507f, 1022.36f);
+            Vector3 sugar2 = new Vector3(-163.3f, -2.086507f, 1022.27f);
+            Vector3 sugar3 = new Vector3(-163.3f, -2.086507f, 1022.18f);
+            Vector3 sugar4 = new Vector3(-163.42f, -2.086507f, 1022.36f);
+            Vector3 sugar5 = new Vector3(-163.42f, -2.086507f, 1022.27f);
+            Vector3 sugar6 = new Vector3(-163.42f, -2.086507f, 1022.18f);
+            Quaternion sugarrot = Quaternion.Euler(270f, 0f, 0f);
 
             var sugars = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go.name.Contains("sugar(itemx)")).ToArray();
-            foreach (GameObject xu in sugars)
+            foreach (GameObject sugar in sugars)
             {
-                xu.GetComponent<Rigidbody>().isKinematic = true;
-                var _id = xu.GetComponentInChildren<PlayMakerFSM>().FsmVariables.GetFsmString("ID").Value;
+                sugar.GetComponent<Rigidbody>().isKinematic = true;
+                var _id = sugar.GetComponentInChildren<PlayMakerFSM>().FsmVariables.GetFsmString("ID").Value;
                 if (_id == "sugar1")
                 {
-                    xu.transform.position = xugar1;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar1;
+                    sugar.transform.rotation = sugarrot;
                 }
                 if (_id == "sugar2")
                 {
-                    xu.transform.position = xugar2;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar2;
+                    sugar.transform.rotation = sugarrot;
                 }
                 if (_id == "sugar3")
                 {
-                    xu.transform.position = xugar3;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar3;
+                    sugar.transform.rotation = sugarrot;
                 }
                 if (_id == "sugar4")
                 {
-                    xu.transform.position = xugar4;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar4;
+                    sugar.transform.rotation = sugarrot;
                 }
                 if (_id == "sugar5")
                 {
-                    xu.transform.position = xugar5;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar5;
+                    sugar.transform.rotation = sugarrot;
                 }
                 if (_id == "sugar6")
                 {
-                    xu.transform.position = xugar6;
-                    xu.transform.rotation = xugarrot;
+                    sugar.transform.position = sugar6;
+                    sugar.transform.rotation = sugarrot;
                 }
             }
 
@@ -471,9 +471,9 @@ namespace CustomizableStart
             #region Gasoline
 
             //20 litt gasoline - BENSA
-            GameObject gasolinejess = GameObject.Find("gasoline(itemx)/FluidTrigger");
-            gasolinejess.GetComponentInChildren<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("Fluid").Value = 20f;
-            gasolinejess.GetComponentInChildren<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("Mass").Value = 20f;
+            GameObject gasolineTrigger = GameObject.Find("gasoline(itemx)/FluidTrigger");
+            gasolineTrigger.GetComponentInChildren<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("Fluid").Value = 20f;
+            gasolineTrigger.GetComponentInChildren<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("Mass").Value = 20f;
 
             #endregion
 
@@ -850,52 +850,52 @@ namespace CustomizableStart
 
             Vector3 gas = new Vector3(-164.1328f, -3.889326f, 1022.66f);
             Quaternion gasr = Quaternion.Euler(270f, 270f, 0f);
-            GameObject gus = GameObject.Find("gasoline(itemx)");
-            gus.GetComponent<Rigidbody>().isKinematic = true;
-            gus.transform.position = gas;
-            gus.transform.rotation = gasr;
+            GameObject gasoline = GameObject.Find("gasoline(itemx)");
+            gasoline.GetComponent<Rigidbody>().isKinematic = true;
+            gasoline.transform.position = gas;
+            gasoline.transform.rotation = gasr;
 
             Vector3 rad = new Vector3(-167.8788f, -3.80173f, 1020.66f);
             Quaternion radr = Quaternion.Euler(270f, 270f, 0f);
-            GameObject ssp = GameObject.Find("radio(itemx)");
-            ssp.GetComponent<Rigidbody>().isKinematic = true;
-            ssp.transform.position = rad;
-            ssp.transform.rotation = radr;
+            GameObject radio = GameObject.Find("radio(itemx)");
+            radio.GetComponent<Rigidbody>().isKinematic = true;
+            radio.transform.position = rad;
+            radio.transform.rotation = radr;
 
             Vector3 flash = new Vector3(-166.1432f, -3.178862f, 1019.116f);
             Quaternion flashr = Quaternion.Euler(270f, 301f, 0f);
-            GameObject tulpp = GameObject.Find("flashlight(itemx)");
-            tulpp.GetComponent<Rigidbody>().isKinematic = true;
-            tulpp.transform.position = flash;
-            tulpp.transform.rotation = flashr;
+            GameObject flashlight = GameObject.Find("flashlight(itemx)");
+            flashlight.GetComponent<Rigidbody>().isKinematic = true;
+            flashlight.transform.position = flash;
+            flashlight.transform.rotation = flashr;
 
             Vector3 note = new Vector3(-166.1555f, -3.230856f, 1019.685f);
             Quaternion notr = Quaternion.Euler(270f, 0f, 0f);
-            GameObject nopp = GameObject.Find("notepad(itemx)");
-            nopp.GetComponent<Rigidbody>().isKinematic = true;
-            nopp.transform.position = note;
-            nopp.transform.rotation = notr;
+            GameObject notepad = GameObject.Find("notepad(itemx)");
+            notepad.GetComponent<Rigidbody>().isKinematic = true;
+            notepad.transform.position = note;
+            notepad.transform.rotation = notr;
 
             Vector3 hat = new Vector3(-164.0555f, -2.055743f, 1022.235f);
             Quaternion hatr = Quaternion.Euler(270f, 2331f, 0f);
-            GameObject hap = GameObject.Find("helmet(itemx)");
-            hap.GetComponent<Rigidbody>().isKinematic = true;
-            hap.transform.position = hat;
-            hap.transform.rotation = hatr;
+            GameObject helmet = GameObject.Find("helmet(itemx)");
+            helmet.GetComponent<Rigidbody>().isKinematic = true;
+            helmet.transform.position = hat;
+            helmet.transform.rotation = hatr;
 
             Vector3 fd = new Vector3(-171.6087f, -3.270259f, 1042.404f);
             Quaternion fdr = Quaternion.Euler(60.18219f, 234.3791f, 108.1212f);
-            GameObject fp = GameObject.Find("fur dices(Clone)");
-            fp.GetComponent<Rigidbody>().isKinematic = true;
-            fp.transform.position = fd;
-            fp.transform.rotation = fdr;
+            GameObject furDices = GameObject.Find("fur dices(Clone)");
+            furDices.GetComponent<Rigidbody>().isKinematic = true;
+            furDices.transform.position = fd;
+            furDices.transform.rotation = fdr;
 
             Vector3 carjack = new Vector3(-169.7668f, -3.382358f, 1041.965f);
             Quaternion carjackr = Quaternion.Euler(0f, 18.78922f, 0f);
-            GameObject carjessus = GameObject.Find("car jack(itemx)");
-            carjessus.GetComponent<Rigidbody>().isKinematic = true;
-            carjessus.transform.position = carjack;
-            carjessus.transform.rotation = carjackr;
+            GameObject jack = GameObject.Find("car jack(itemx)");
+            jack.GetComponent<Rigidbody>().isKinematic = true;
+            jack.transform.position = carjack;
+            jack.transform.rotation = carjackr;
 
             GameObject.Find("ITEMS").transform.GetChild(16).transform.position = new Vector3(-164.8488f, -4.118275f, 1023.279f);
             GameObject.Find("ITEMS").transform.GetChild(16).transform.rotation = Quaternion.Euler(355.2079f, 184.9879f, 268.2762f);
