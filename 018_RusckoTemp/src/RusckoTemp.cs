@@ -76,9 +76,7 @@ namespace RusckoTemp
   {
    if (EngineTemp.Value > 80){
    // With the values OnLoad sets, the cut is 3 / 12 = 0.25 degrees each time the state is entered.
-   float num2 = water /modifier;
-   
-  EngineTemp.Value = EngineTemp.Value - num2;}
+  EngineTemp.Value = EngineTemp.Value - water /modifier;}
   Finish();
 }
  
@@ -93,28 +91,28 @@ namespace RusckoTemp
 
            // This is true only when the LOD object was inactive and this method switched it on, so
            // it can be switched off again at the end.
-           bool foundmod = false;
+           bool lodWasInactive = false;
            GameObject rusckocar = GameObject.Find("RCO_RUSCKO12(270)");
            GameObject rusckolod = rusckocar.transform.FindChild("LOD").gameObject;
-           if (!rusckolod.activeSelf){rusckolod.SetActive(true); foundmod = true;}
+           if (!rusckolod.activeSelf){rusckolod.SetActive(true); lodWasInactive = true;}
             GameObject rusckocool = rusckolod.transform.FindChild("Simulation/Cooling").gameObject;
                       
-             float OIL = 3f;
+             float WATER = 3f;
 
         
-           FsmStateAction[] actions6 = rusckocool.GetComponent<PlayMakerFSM>().Fsm.GetState("Thermostat").Actions;
+           FsmStateAction[] thermostatActions = rusckocool.GetComponent<PlayMakerFSM>().Fsm.GetState("Thermostat").Actions;
            // Array.Resize builds a new array, so the state keeps its old list until the array is
            // assigned back.
-           Array.Resize(ref actions6, actions6.Length + 2); 
+           Array.Resize(ref thermostatActions, thermostatActions.Length + 2); 
          
-           actions6[actions6.Length - 2] = new WaterMod{water = OIL, EngineTemp = rusckocool.GetComponent<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("EngineTemp"),modifier = 12f};
+           thermostatActions[thermostatActions.Length - 2] = new WaterMod{water = WATER, EngineTemp = rusckocool.GetComponent<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("EngineTemp"),modifier = 12f};
            
            float IDLE = 0.1f; //-0.1 stupňů při volnoběhu
             // Coming after WaterMod, a temperature of 85 becomes 84.75 and then 84.65.
-            actions6[actions6.Length - 1] = new IdleCooling  {idle = IDLE,  
+            thermostatActions[thermostatActions.Length - 1] = new IdleCooling  {idle = IDLE,  
 EngineTemp = rusckocool.GetComponent<PlayMakerFSM>().Fsm.Variables.GetFsmFloat("EngineTemp")};
            
-           rusckocool.GetComponent<PlayMakerFSM>().Fsm.GetState("Thermostat").Actions = actions6;
+           rusckocool.GetComponent<PlayMakerFSM>().Fsm.GetState("Thermostat").Actions = thermostatActions;
          
          
          
@@ -127,7 +125,7 @@ float OFFCool = 0.25f; //-0.25 stupňů/vypnutí motoru
            
            
          
-           if (foundmod) {rusckolod.SetActive(false);}
+           if (lodWasInactive) {rusckolod.SetActive(false);}
                
                
                 
