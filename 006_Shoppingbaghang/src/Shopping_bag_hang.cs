@@ -133,7 +133,7 @@ namespace Shopping_bag_hang
             AssetBundle asset = LoadAssets.LoadBundle(this, "hangerbanger.unity3d");
             Mesh meshsource = asset.LoadAsset<Mesh>("jonnez_rack_hook.obj");
             asset.Unload(false);
-            GameObject rack = GameObject.Find("JONNEZ ES(Clone)").transform.FindChild("MESH").transform.FindChild("rack").gameObject;
+            GameObject rack = GameObject.Find("JONNEZ ES(Clone)").transform.FindChild("MESH").FindChild("rack").gameObject;
 
             rack.GetComponent<MeshFilter>().mesh = meshsource;
             // Created before the trigger so the hanger's Start can find it by name.

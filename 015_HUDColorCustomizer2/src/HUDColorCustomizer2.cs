@@ -30,7 +30,7 @@ namespace HUDColorCustomizer2
         void Mod_PostLoad()
         {
             Transform HUD = GameObject.Find("GUI").transform.Find("HUD");
-            Material StressText = HUD.transform.Find("Stress/HUDLabel").GetComponent<MeshRenderer>().material;
+            Material StressText = HUD.Find("Stress/HUDLabel").GetComponent<MeshRenderer>().material;
             newmat = new Material(Shader.Find("GUI/Text Shader"));
             newmat.CopyPropertiesFromMaterial(StressText);
 

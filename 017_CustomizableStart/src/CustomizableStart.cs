@@ -852,10 +852,10 @@ namespace CustomizableStart
             GameObject.Find("FLATBED").transform.position = new Vector3(64.2f, -1.31f, -80);
 
             //sawnmill
-            GameObject.Find("ITEMS").transform.GetChild(26).transform.position = new Vector3(-850.9f, -2.59f, 506.9f);
+            GameObject.Find("ITEMS").transform.GetChild(26).position = new Vector3(-850.9f, -2.59f, 506.9f);
             // Children 26 and 27 of ITEMS are chosen by index, so the order of ITEMS' children
             // decides which two objects move; child 27 goes to the same area as the diesel.
-            GameObject.Find("ITEMS").transform.GetChild(27).transform.position = new Vector3(55.65f, -1.22f, -71.7f);
+            GameObject.Find("ITEMS").transform.GetChild(27).position = new Vector3(55.65f, -1.22f, -71.7f);
         }
     }
 }

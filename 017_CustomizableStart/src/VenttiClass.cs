@@ -897,8 +897,8 @@ namespace CustomizableStart
             jack.transform.position = carjack;
             jack.transform.rotation = carjackr;
 
-            GameObject.Find("ITEMS").transform.GetChild(16).transform.position = new Vector3(-164.8488f, -4.118275f, 1023.279f);
-            GameObject.Find("ITEMS").transform.GetChild(16).transform.rotation = Quaternion.Euler(355.2079f, 184.9879f, 268.2762f);
+            GameObject.Find("ITEMS").transform.GetChild(16).position = new Vector3(-164.8488f, -4.118275f, 1023.279f);
+            GameObject.Find("ITEMS").transform.GetChild(16).rotation = Quaternion.Euler(355.2079f, 184.9879f, 268.2762f);
 
         }
     }

@@ -235,7 +235,7 @@ namespace BetterLogs
 				TriggerFuseTU.gameObject.SetActive(true);
 				PhysicalFuseTU.gameObject.SetActive(false);
 
-				Transform tip = PhysicalFuseTU.transform.Find("Tip");
+				Transform tip = PhysicalFuseTU.Find("Tip");
 				tip.gameObject.SetActive(false);
 
 				GameObject fusePivotSCC = GameObject.Find(ShedPaths.GetCurrentPath() + "/ShedHallLights(Clone)/singleFuseBox/FusePivot");

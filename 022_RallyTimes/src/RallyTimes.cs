@@ -430,19 +430,19 @@ namespace RallyTimes
         {
             RALLY = GameObject.Find("RALLY");
 
-            SaturdayRallyCurrentTime = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmString("TimeString");
-            SaturdayPenalty = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmFloat("Penalty");
-            SaturdaySector1FSM = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime01");
-            SaturdaySector2FSM = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime02");
-            SaturdaySector3FSM = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime03");
-            SaturdaySector4FSM = RALLY.transform.FindChild("Saturday").transform.FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime04");
+            SaturdayRallyCurrentTime = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmString("TimeString");
+            SaturdayPenalty = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmFloat("Penalty");
+            SaturdaySector1FSM = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime01");
+            SaturdaySector2FSM = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime02");
+            SaturdaySector3FSM = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime03");
+            SaturdaySector4FSM = RALLY.transform.FindChild("Saturday").FindChild("TimingSaturday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime04");
 
-            SundayRallyCurrentTime = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmString("TimeString");
-            SundayPenalty = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmFloat("Penalty");
-            SundaySector1FSM = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime01");
-            SundaySector2FSM = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime02");
-            SundaySector3FSM = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime03");
-            SundaySector4FSM = RALLY.transform.FindChild("Sunday").transform.FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime04");
+            SundayRallyCurrentTime = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmString("TimeString");
+            SundayPenalty = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[0].FsmVariables.FindFsmFloat("Penalty");
+            SundaySector1FSM = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime01");
+            SundaySector2FSM = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime02");
+            SundaySector3FSM = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime03");
+            SundaySector4FSM = RALLY.transform.FindChild("Sunday").FindChild("TimingSunday").GetComponents<PlayMakerFSM>()[1].FsmVariables.FindFsmString("SectorTime04");
 
             RallyStateIndicator = GameObject.Find("GUI/Indicators").transform.FindChild("RallyCountdown").GetComponent<TextMesh>();
 
