@@ -270,15 +270,15 @@ namespace CustomizableStart
             c.transform.position = cpos;
             c.transform.rotation = crot;
 
-            Vector3 svpos = new Vector3(-135.8751f, -2.817117f, 1043.078f);
-            GameObject sv = GameObject.Find("fuse package(Clone)");
-            sv.GetComponent<Rigidbody>().isKinematic = true;
-            sv.transform.position = svpos;
+            Vector3 fusepos = new Vector3(-135.8751f, -2.817117f, 1043.078f);
+            GameObject fusePackage = GameObject.Find("fuse package(Clone)");
+            fusePackage.GetComponent<Rigidbody>().isKinematic = true;
+            fusePackage.transform.position = fusepos;
 
-            Vector3 csvpos = new Vector3(-135.7995f, -2.813831f, 1042.553f);
-            GameObject csv = GameObject.Find("grill charcoal(itemx)");
-            csv.GetComponent<Rigidbody>().isKinematic = true;
-            csv.transform.position = csvpos;
+            Vector3 charcoalpos = new Vector3(-135.7995f, -2.813831f, 1042.553f);
+            GameObject charcoal = GameObject.Find("grill charcoal(itemx)");
+            charcoal.GetComponent<Rigidbody>().isKinematic = true;
+            charcoal.transform.position = charcoalpos;
         }
 
         public void PlaceCottageVentti()
