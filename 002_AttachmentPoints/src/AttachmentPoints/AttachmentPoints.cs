@@ -39,7 +39,7 @@ namespace AttachmentPoints
             Settings.AddHeader(this, "Misc");
             _hitboxColor = Settings.AddColorPickerRGB("hitbox.color", "Hitbox Color", new Color32(0, 255, 0, 255),
                 UpdateHitbox);
-            _hitboxScale = Settings.AddSlider("hitbox.scale", "Hitbox Scale", 1, 10, (1.5f), UpdateHitbox);
+            _hitboxScale = Settings.AddSlider("hitbox.scale", "Hitbox Scale", 1, 10, 1.5f, UpdateHitbox);
         }
 
         private void UpdateHitbox()
